@@ -1,0 +1,37 @@
+// Stand-in for the Unity engine (UnityEngine): Time, driven by EngineHost's frame loop.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float smoothDeltaTime { get { return deltaTime; } }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+        static float s_LevelLoadTime;
+
+        internal static void Advance(float step)
+        {
+            frameCount++;
+            unscaledDeltaTime = step;
+            unscaledTime += step;
+            realtimeSinceStartup += step;
+            deltaTime = step * timeScale;
+            time += deltaTime;
+        }
+
+        internal static void LevelLoaded() { s_LevelLoadTime = time; }
+
+        internal static void ResetClock()
+        {
+            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = s_LevelLoadTime = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+        }
+    }
+}
