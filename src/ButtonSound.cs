@@ -6,8 +6,7 @@ public class ButtonSound : MonoBehaviour, IPointerDownHandler {
 	private AudioSource source;
 
 	/// <summary>
-	/// The created source only holds the clip; nothing here plays it, so OnPointerDown produces no
-	/// sound.
+	/// The created source holds the clip that OnPointerDown plays.
 	/// </summary>
 	void Start () {
 		source = gameObject.AddComponent<AudioSource>();
@@ -16,5 +15,6 @@ public class ButtonSound : MonoBehaviour, IPointerDownHandler {
 	}
 
 	public void OnPointerDown(PointerEventData eventData){
+		source.Play();
 	}
 }

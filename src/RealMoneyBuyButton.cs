@@ -36,6 +36,7 @@ public class RealMoneyBuyButton : SDKComponent
         // Action throws.
         availableAction.Invoke();
         if (isRemoveAD) {
+            SDKManager.Instance().CloseAdMobeInterstitialAllTheTime();
         }
     }
 

@@ -62,7 +62,7 @@ public class SDKDemoScene : MonoBehaviour
     {
         // The first interstitial type is used only when count is exactly one; every other value
         // uses the second type.
-        SDKManager.InterstitialAdsType adType = count == 1 ? SDKManager.InterstitialAdsType.FIRST_INTERSTITIAL : SDKManager.InterstitialAdsType.SECOND_INTERSTITIAL;
+        SDKManager.InterstitialAdsType adType = count == 1 ? SDKManager.InterstitialAdsType.InterstitialHouseAd : SDKManager.InterstitialAdsType.InterstitialAd;
         SDKManager.Instance().ShowInterstitialAds(adType);
     }
 	

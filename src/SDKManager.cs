@@ -176,7 +176,10 @@ public class SDKManager : MonoBehaviour
         Debug.Log("Check Ad State : " + alwayCloseAllAdsAfterPurchaseSuccess + " --> " + Time.time);
         if (alwayCloseAllAdsAfterPurchaseSuccess && TotalPurchaseCount() > 0)
         {
-            
+            CloseAdMobeBannerAllTheTime();
+            CloseAdMobeInterstitialAllTheTime();
+            CloseHouseAdAllTheTime();
+            HideBannerAd();
         }
     }
 
@@ -562,7 +565,7 @@ public class SDKManager : MonoBehaviour
 
     public static bool GetPreLoadInterstitialAdsInfo(ref Sprite sprite, ref string link)
     {
-        return false;
+        return PromotSystemManagers.Instance().GetPreLoadInterstitialAdsInfo(ref sprite, ref link);
     }
 
     public void AddSpecialPromotBannerOptionComponent(SDKBannerAdComponent target)

@@ -3,6 +3,13 @@ public class SceneObjectPrefabReplace : MonoBehaviour {
 	public GameObject targetPrefab;
 	public bool usePrefabName;
 	public bool ignoreLocalScale=false;
+
+	[ContextMenu("Replace")]
+	public void Replace(){
+		GameObject copy = (GameObject)Instantiate(targetPrefab);
+		CopyTransformInfo(transform, copy.transform, usePrefabName, ignoreLocalScale);
+		DestroyImmediate(gameObject);
+	}
 	/// <summary>
 	/// Puts target in source's place: parent, sibling order, local position and rotation, and its
 	/// scale unless ignoreLocalScale keeps target's own.

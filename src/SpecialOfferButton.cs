@@ -19,6 +19,7 @@ public class SpecialOfferButton : SDKComponent
         Debug.Log("BuyOK");
 
         if (removeAd) {
+            SDKManager.Instance().CloseAdMobeInterstitialAllTheTime();
         }
         UITween.HideTween("SpecialPanel");
     }

@@ -37,6 +37,7 @@ namespace UnityEngine
             s_Objects.Clear(); s_Scenes.Clear(); s_Invokes.Clear(); s_Coroutines.Clear();
             s_DestroyQueue.Clear(); s_Loads.Clear(); Logs.Clear(); s_Batch = null;
             Time.ResetClock();
+            Input.ResetAll();
             Application.ResetState(dataFolder);
             PlayerPrefs.Reload();
         }

@@ -118,6 +118,7 @@ namespace UnityEngine
             {
                 if (c is Transform) continue;
                 Component n = go.AddComponentRaw(c.GetType());
+                EngineHost.ComponentAdded(n);
                 map[c] = n;
                 pairs.Add(new KeyValuePair<Component, Component>(c, n));
             }
@@ -167,7 +168,7 @@ namespace UnityEngine
             if (v is Delegate) return null;
             Type t = v.GetType();
             if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType && IsEngineType(t)) return v;
-            if (t.Namespace == "UnityEngine.Events") return Activator.CreateInstance(t, true);
+            if (v is UnityEngine.Events.UnityEventBase ev) return ev.CloneWith(x => CopyValue(x, typeof(object), map, depth + 1));
             if (depth > 8) return v;
             if (v is Array a)
             {

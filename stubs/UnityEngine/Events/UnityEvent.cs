@@ -27,7 +27,7 @@ namespace UnityEngine.Events
     public abstract partial class UnityEventBase
     {
         [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
-        [NonSerialized] internal readonly List<Delegate> m_Calls = new List<Delegate>();
+        [NonSerialized] readonly List<Delegate> m_Calls = new List<Delegate>();
 
         public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
         public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].methodName; }

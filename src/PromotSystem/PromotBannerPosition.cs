@@ -1,0 +1,8 @@
+namespace PromotSystem
+{
+    public enum PromotBannerPosition
+    {
+        TOP,
+        BOTTOM
+    }
+}
