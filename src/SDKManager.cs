@@ -190,7 +190,9 @@ public class SDKManager : MonoBehaviour
 
 	void InitBill()
 	{
-
+        Unibiller.onPurchaseCompleteEvent += OnBuy;
+        Unibiller.onTransactionsRestoredEvent += onTransactionsRestoredEvent;
+        InitCanRestoreFlag();
 	}
 
 	public void BillItem(SDKComponent target, string id)

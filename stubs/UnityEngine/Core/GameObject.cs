@@ -76,7 +76,23 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = this;
             m_Components.Add(c);
+            FillSerializable(c);
             return c;
+        }
+
+        // Unity's serializer never leaves a script's serialized class, list or array field null.
+        static void FillSerializable(Component c)
+        {
+            if (c.GetType().Namespace != null && c.GetType().Namespace.StartsWith("UnityEngine")) return;
+            foreach (FieldInfo f in AllFields(c.GetType()))
+            {
+                Type t = f.FieldType;
+                if (f.GetValue(c) != null || f.IsStatic || f.IsInitOnly || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
+                else if (t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && !typeof(Delegate).IsAssignableFrom(t)
+                    && t.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(t));
+            }
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
