@@ -18,16 +18,6 @@ public class GameWindowInterface : MonoBehaviour
 
     static Dictionary<GameWindow, GameWindowInterface> windows = new Dictionary<GameWindow, GameWindowInterface>();
 
-    /// <summary>
-    /// The registered window, or null once it is destroyed or when none registered.
-    /// </summary>
-    public static GameWindowInterface GetWindow(GameWindow window)
-    {
-        GameWindowInterface ret;
-        windows.TryGetValue(window, out ret);
-        return ret != null ? ret : null;
-    }
-
     public void RegiseWindow(GameWindow window, GameWindowInterface target)
     {
         windows[window] = target;
