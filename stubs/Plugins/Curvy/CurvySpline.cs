@@ -2,7 +2,7 @@
 // points, which are the spline object's direct child transforms in order, joined by straight segments
 // (and last-to-first when Closed). TF runs 0..1 evenly along the length. Positions, tangents and up
 // vectors are in the spline's local space (ToWorldPosition/ToWorldDirection convert); lengths and move
-// distances are world units. The points are read at Start, every Update while enabled, and on Refresh().
+// distances are world units. The points are read at first use, Start, every Update while enabled, and on Refresh().
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,9 +20,9 @@ namespace FluffyUnderware.Curvy
         float[] dist = new float[0]; // world distance from the start to each point (and back to the first if Closed)
 
         public bool IsInitialized { get; private set; }
-        public int ControlPointCount { get { return points.Count; } }
+        public int ControlPointCount { get { EnsureInitialized(); return points.Count; } }
         public IList<Transform> ControlPoints { get { return points; } }
-        public float Length { get { return dist.Length == 0 ? 0f : dist[dist.Length - 1]; } }
+        public float Length { get { EnsureInitialized(); return dist.Length == 0 ? 0f : dist[dist.Length - 1]; } }
 
         void Start() { Refresh(); }
         void Update() { Refresh(); }
