@@ -81,6 +81,8 @@ public class PurchaseAndAdsTests : World
         Assert.Equal(1, PlayerPrefs.GetInt("CanRestorePurchaseItem"));
         item.OnPurchase();
         Assert.NotEqual("", item.testInfoText.text);
+        Restart();
+        Assert.True(SDKManager.Instance().canRestoreFlag);
     }
 
     [Fact]
