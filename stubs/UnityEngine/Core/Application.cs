@@ -13,10 +13,6 @@ namespace UnityEngine
         Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
     public static class Application
     {
         /// <summary>The environment variable that moves the data folder (persistentDataPath and the others).</summary>
@@ -24,7 +20,6 @@ namespace UnityEngine
         static string s_Root;
 
         public static string loadedLevelName { get; private set; } = "";
-        public static int loadedLevel { get; private set; } = -1;
         /// <summary>The last URL passed to OpenURL (stand-in only).</summary>
         public static string lastOpenedURL { get; private set; }
         /// <summary>True once Quit was called (stand-in only).</summary>
@@ -33,16 +28,10 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string identifier { get; set; } = "com.example.parkinggame";
-        public static string bundleIdentifier { get { return identifier; } }
         public static string version { get; set; } = "1.0";
-        public static string productName { get; set; } = "ParkingGame";
-        public static string companyName { get; set; } = "";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
+        const string productName = "ParkingGame";
 
         static string Root
         {
@@ -74,16 +63,13 @@ namespace UnityEngine
         {
             if (dataFolder != null) s_Root = dataFolder;
             loadedLevelName = "";
-            loadedLevel = -1;
             lastOpenedURL = null;
             quitRequested = false;
         }
 
-        internal static void SetLoaded(string name, int index)
+        internal static void SetLoaded(string name)
         {
             loadedLevelName = name;
-            loadedLevel = index;
-            Time.LevelLoaded();
         }
 
         public static void LoadLevel(int index) { EngineHost.QueueLoad(index, false, false); }

@@ -27,7 +27,7 @@ namespace UnityEngine
         internal static bool s_LoadingAsset;
         static bool s_InFrame;
 
-        class Invocation { public MonoBehaviour target; public string method; public float time, repeat; }
+        class Invocation { public MonoBehaviour target; public string method; public float time; }
 
         /// <summary>A fresh world: every object destroyed, scenes forgotten, time at 0, PlayerPrefs read from the
         /// data folder (null keeps the current one).</summary>
@@ -218,20 +218,18 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float delay)
         {
-            s_Invokes.Add(new Invocation { target = mb, method = method, time = Time.time + delay, repeat = repeat });
+            s_Invokes.Add(new Invocation { target = mb, method = method, time = Time.time + delay });
         }
-        internal static void CancelInvoke(MonoBehaviour mb, string method) { s_Invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string method) { return s_Invokes.Any(i => i.target == (object)mb && (method == null || i.method == method)); }
 
         static void RunInvokes()
         {
             foreach (Invocation inv in s_Invokes.ToArray())
             {
                 if (inv.target.m_Destroyed) { s_Invokes.Remove(inv); continue; }
-                if (inv.time > Time.time + 1e-5f || !s_Invokes.Contains(inv)) continue;
-                if (inv.repeat > 0f) inv.time += inv.repeat; else s_Invokes.Remove(inv);
+                if (inv.time > Time.time + 1e-5f) continue;
+                s_Invokes.Remove(inv);
                 Call(inv.target, inv.method);
             }
         }
@@ -239,7 +237,7 @@ namespace UnityEngine
         // ---- coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { m_Owner = owner, m_Routine = routine };
+            var c = new Coroutine { m_Owner = owner };
             c.m_Stack.Push(routine);
             s_Coroutines.Add(c);
             Step(c);
@@ -351,7 +349,7 @@ namespace UnityEngine
             if (!additive)
             {
                 foreach (GameObject go in s_Objects.Where(g => g.transform.m_Parent == null && !g.m_DontDestroy).ToArray()) DestroyNow(go);
-                Application.SetLoaded(s_Scenes[index].Key, index);
+                Application.SetLoaded(s_Scenes[index].Key);
             }
             Batch(s_Scenes[index].Value);
         }

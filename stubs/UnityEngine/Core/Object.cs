@@ -8,8 +8,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
     public partial class Object
     {
         static int s_NextId;
@@ -17,15 +15,11 @@ namespace UnityEngine
         internal bool m_Destroyed;
         string m_Name = "";
 
-        public HideFlags hideFlags { get; set; }
-
         public virtual string name
         {
             get { return m_Name; }
             set { m_Name = value; }
         }
-
-        public int GetInstanceID() { return m_InstanceID; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
 
