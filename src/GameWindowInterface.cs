@@ -6,10 +6,7 @@ using UnityEngine;
 /// </summary>
 public enum GameWindow
 {
-    None,
     DailyBonus,
-    Shop,
-    SceneSelect,
 }
 
 public class GameWindowInterface : MonoBehaviour

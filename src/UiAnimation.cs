@@ -13,7 +13,6 @@ public class UiAnimation : MonoBehaviour
     public Sprite[] frames = new Sprite[0];
     public float frameTime = 0.1f;
     public int loop;
-    public bool isPlaying;
 
     Coroutine playing;
 
@@ -35,7 +34,6 @@ public class UiAnimation : MonoBehaviour
         }
         if (!gameObject.activeInHierarchy)
         {
-            isPlaying = false;
             if (callback != null) callback();
             return;
         }
@@ -44,7 +42,6 @@ public class UiAnimation : MonoBehaviour
 
     IEnumerator Play(UnityAction callback, bool ignoreTimeScale)
     {
-        isPlaying = true;
         if (target == null) target = GetComponent<Image>();
         for (int round = 0; loop < 0 || round <= loop; round++)
         {
@@ -60,7 +57,6 @@ public class UiAnimation : MonoBehaviour
             }
             if (frames.Length == 0) break;
         }
-        isPlaying = false;
         playing = null;
         if (callback != null) callback();
     }

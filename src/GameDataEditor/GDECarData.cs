@@ -31,11 +31,6 @@ namespace GameDataEditor
             _key = string.Empty;
         }
 
-        public GDECarData(string key)
-        {
-            _key = key;
-        }
-
         private static string speedKey = "speed";
         private static string speedAddKey = "speedAdd";
         private static string handlKey = "handl";

@@ -16,11 +16,6 @@ namespace GameDataEditor
             _key = string.Empty;
         }
 
-        public GDEItemData(string key)
-        {
-            _key = key;
-        }
-
         private static string isunlcokKey = "isunlcok";
         private static string moneyKey = "money";
 

@@ -16,11 +16,6 @@ namespace GameDataEditor
             _key = string.Empty;
         }
 
-        public GDEUserDataData(string key)
-        {
-            _key = key;
-        }
-
         private static string moneyKey = "money";
         private static string nowlevelKey = "nowlevel";
 

@@ -51,9 +51,8 @@ namespace PromotSystem
         public GameObject moreGamesView;
 
         /// <summary>
-        /// The promo showing as banner and as interstitial (null when none).
+        /// The promo showing as interstitial (null when none).
         /// </summary>
-        public PromotAd showingBannerAd;
         public PromotAd showingInterstitialAd;
 
         private int nextIndex = 0;
@@ -115,14 +114,12 @@ namespace PromotSystem
             {
                 return;
             }
-            showingBannerAd = ad;
             showingBanner = true;
             Debug.Log(string.Format("Show promot banner {0} at {1} {2} --> Time : {3}", ad.gameName, preBannerShowOptions.Position, preBannerShowOptions.Size, Time.time));
         }
 
         public void HideBannerAd()
         {
-            showingBannerAd = null;
             showingBanner = false;
         }
 
@@ -139,19 +136,6 @@ namespace PromotSystem
         public void CloseInterstitialAds()
         {
             showingInterstitialAd = null;
-        }
-
-        /// <summary>
-        /// A click on the showing promo opens its game's store page and closes the interstitial.
-        /// </summary>
-        public void OnClickPromot()
-        {
-            PromotAd ad = showingInterstitialAd != null ? showingInterstitialAd : showingBannerAd;
-            if (ad != null)
-            {
-                PromotPlatForm.OpenMarketPage(ad.link);
-            }
-            CloseInterstitialAds();
         }
 
         /// <summary>

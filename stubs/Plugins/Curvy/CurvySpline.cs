@@ -21,7 +21,6 @@ namespace FluffyUnderware.Curvy
 
         public bool IsInitialized { get; private set; }
         public int ControlPointCount { get { EnsureInitialized(); return points.Count; } }
-        public IList<Transform> ControlPoints { get { return points; } }
         public float Length { get { EnsureInitialized(); return dist.Length == 0 ? 0f : dist[dist.Length - 1]; } }
 
         void Start() { Refresh(); }
@@ -86,9 +85,6 @@ namespace FluffyUnderware.Curvy
 
         public Vector3 ToWorldPosition(Vector3 localPosition) { return transform.TransformPoint(localPosition); }
         public Vector3 ToWorldDirection(Vector3 localDirection) { return transform.TransformDirection(localDirection); }
-
-        public float TFToDistance(float tf) { EnsureInitialized(); return Mathf.Clamp01(tf) * Length; }
-        public float DistanceToTF(float distance) { EnsureInitialized(); return Length > 0f ? Mathf.Clamp01(distance / Length) : 0f; }
 
         // TF of control point index (0..ControlPointCount, the last only when Closed).
         public float SegmentToTF(int index) { EnsureInitialized(); return Length > 0f ? dist[Mathf.Clamp(index, 0, dist.Length - 1)] / Length : 0f; }

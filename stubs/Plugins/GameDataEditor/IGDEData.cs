@@ -12,7 +12,6 @@ namespace GameDataEditor
         public string Key
         {
             get { return _key; }
-            set { _key = value; }
         }
 
         public abstract void LoadFromDict(string dataKey, Dictionary<string, object> dict);

@@ -11,34 +11,24 @@ public enum IronSourceBannerPosition
 
 public class IronSourceBannerSize
 {
-	public static readonly IronSourceBannerSize BANNER = new IronSourceBannerSize("BANNER");
-	public static readonly IronSourceBannerSize LARGE = new IronSourceBannerSize("LARGE");
-	public static readonly IronSourceBannerSize RECTANGLE = new IronSourceBannerSize("RECTANGLE");
-	public static readonly IronSourceBannerSize SMART = new IronSourceBannerSize("SMART");
-
-	public string Description { get; private set; }
-
-	public IronSourceBannerSize(string description)
-	{
-		Description = description;
-	}
+	public static readonly IronSourceBannerSize BANNER = new IronSourceBannerSize();
+	public static readonly IronSourceBannerSize LARGE = new IronSourceBannerSize();
+	public static readonly IronSourceBannerSize RECTANGLE = new IronSourceBannerSize();
+	public static readonly IronSourceBannerSize SMART = new IronSourceBannerSize();
 }
 
 public class IronSourceError
 {
-	public int code;
 	public string description;
 
-	public IronSourceError(int code, string description)
+	public IronSourceError(string description)
 	{
-		this.code = code;
 		this.description = description;
 	}
 }
 
 public class IronSourcePlacement
 {
-	public string placementName;
 	public string rewardName;
 	public int rewardAmount;
 }
@@ -47,8 +37,6 @@ public static class IronSourceEvents
 {
 	public static event Action onBannerAdLoadedEvent;
 	public static event Action<IronSourceError> onBannerAdLoadFailedEvent;
-	public static event Action onInterstitialAdReadyEvent;
-	public static event Action<IronSourceError> onInterstitialAdLoadFailedEvent;
 	public static event Action onInterstitialAdShowSucceededEvent;
 	public static event Action onInterstitialAdClosedEvent;
 	public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
@@ -57,8 +45,6 @@ public static class IronSourceEvents
 
 	internal static void BannerLoaded() { Raise(onBannerAdLoadedEvent); }
 	internal static void BannerLoadFailed(IronSourceError error) { if (onBannerAdLoadFailedEvent != null) onBannerAdLoadFailedEvent(error); }
-	internal static void InterstitialReady() { Raise(onInterstitialAdReadyEvent); }
-	internal static void InterstitialLoadFailed(IronSourceError error) { if (onInterstitialAdLoadFailedEvent != null) onInterstitialAdLoadFailedEvent(error); }
 	internal static void InterstitialShown() { Raise(onInterstitialAdShowSucceededEvent); }
 	internal static void InterstitialClosed() { Raise(onInterstitialAdClosedEvent); }
 	internal static void RewardedVideoRewarded(IronSourcePlacement placement) { if (onRewardedVideoAdRewardedEvent != null) onRewardedVideoAdRewardedEvent(placement); }
@@ -100,7 +86,7 @@ public class IronSource
 		{
 			bannerLoaded = false;
 			BannerShowing = false;
-			IronSourceEvents.BannerLoadFailed(new IronSourceError(509, "No ads to show"));
+			IronSourceEvents.BannerLoadFailed(new IronSourceError("No ads to show"));
 			return;
 		}
 		// As the SDK does, a loaded banner is shown at once.
@@ -128,14 +114,6 @@ public class IronSource
 	public void loadInterstitial()
 	{
 		interstitialLoaded = initialized && AdsAvailable;
-		if (interstitialLoaded)
-		{
-			IronSourceEvents.InterstitialReady();
-		}
-		else
-		{
-			IronSourceEvents.InterstitialLoadFailed(new IronSourceError(509, "No ads to show"));
-		}
 	}
 
 	public bool isInterstitialReady()
@@ -170,6 +148,6 @@ public class IronSource
 			return;
 		}
 		UnityEngine.Debug.Log("IronSource stand-in: rewarded video watched");
-		IronSourceEvents.RewardedVideoRewarded(new IronSourcePlacement { placementName = "DefaultRewardedVideo", rewardName = "Virtual Item", rewardAmount = 1 });
+		IronSourceEvents.RewardedVideoRewarded(new IronSourcePlacement { rewardName = "Virtual Item", rewardAmount = 1 });
 	}
 }

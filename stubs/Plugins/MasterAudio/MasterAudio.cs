@@ -1,21 +1,15 @@
-// Stand-in for the Master Audio plug-in (DarkTonic.MasterAudio): plain, audio is a device. It keeps and logs
-// what would be heard (sounds played, the playlist and its state); the volumes are kept in PlayerPrefs.
+// Stand-in for the Master Audio plug-in (DarkTonic.MasterAudio): plain, audio is a device. It logs what
+// would be heard and keeps the playlist and its state; the volumes are kept in PlayerPrefs.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace DarkTonic.MasterAudio
 {
     public class MasterAudio : MonoBehaviour
     {
-        public static readonly List<string> PlayedSounds = new List<string>();
-        public static string LastSoundPlayed;
-
         public static void PlaySound(string sType, float volumePercentage = 1f)
         {
             float volume = volumePercentage * (PersistentAudioSettings.MixerVolume ?? 1f);
-            LastSoundPlayed = sType;
-            PlayedSounds.Add(sType);
             Debug.Log("[MasterAudio] PlaySound " + sType + " volume " + volume);
         }
 
@@ -51,7 +45,7 @@ namespace DarkTonic.MasterAudio
 
     public class PlaylistController : MonoBehaviour
     {
-        public enum PlaylistStates { NotInScene, Stopped, Playing, Paused, Crossfading }
+        public enum PlaylistStates { Stopped, Playing }
 
         internal static PlaylistController instance;
         public string PlaylistName = string.Empty;

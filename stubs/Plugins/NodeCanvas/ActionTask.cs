@@ -16,7 +16,6 @@ namespace NodeCanvas.Framework
     public class BBParameter<T>
     {
         public T value;
-        public BBParameter() { }
         public BBParameter(T value) { this.value = value; }
     }
 
@@ -26,7 +25,6 @@ namespace NodeCanvas.Framework
         bool initialized;
 
         public Status status { get; private set; } = Status.Resting;
-        public bool isRunning { get { return status == Status.Running; } }
         public Component agent { get { return currentAgent; } }
         protected virtual Type agentType { get { return null; } }
 
@@ -57,8 +55,6 @@ namespace NodeCanvas.Framework
             OnExecute();
             return status;
         }
-
-        public void EndAction() { EndAction(true); }
 
         public void EndAction(bool? success)
         {

@@ -9,8 +9,7 @@ namespace ParadoxNotion.Design
     [AttributeUsage(AttributeTargets.Class)]
     public class CategoryAttribute : Attribute
     {
-        public readonly string category;
-        public CategoryAttribute(string category) { this.category = category; }
+        public CategoryAttribute(string category) { }
     }
 }
 

@@ -10,8 +10,7 @@ using UnityEngine;
 public enum PurchaseType
 {
 	Consumable,
-	NonConsumable,
-	Subscription
+	NonConsumable
 }
 
 public class PurchasableItem
@@ -104,15 +103,6 @@ public static class Unibiller
 		if (onPurchaseCompleteEvent != null)
 		{
 			onPurchaseCompleteEvent();
-		}
-	}
-
-	public static void ClearPurchasesForTest()
-	{
-		purchaseCounts.Clear();
-		foreach (PurchasableItem item in LoadInventory())
-		{
-			item.receipt = string.Empty;
 		}
 	}
 

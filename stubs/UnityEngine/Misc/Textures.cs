@@ -10,7 +10,6 @@ namespace UnityEngine
         RGBA4444 = 13, BGRA32 = 14, RGBAHalf = 17, RGBAFloat = 20, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34
     }
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
 
     public partial class Texture : Object
     {
@@ -18,21 +17,18 @@ namespace UnityEngine
         public virtual int width { get { return m_Width; } set { m_Width = value; } }
         public virtual int height { get { return m_Height; } set { m_Height = value; } }
         public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
-        public FilterMode filterMode = FilterMode.Bilinear;
-        public int anisoLevel = 1;
     }
 
     public sealed partial class Texture2D : Texture
     {
         Color[] m_Pixels;
         TextureFormat m_Format;
-        bool m_Mipmap;
-        static Texture2D s_Black, s_White;
+        static Texture2D s_Black;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            m_Width = width; m_Height = height; m_Format = format; m_Mipmap = mipmap;
+            m_Width = width; m_Height = height; m_Format = format;
             // A new texture starts as Unity's grey-white (205, 205, 205, 205).
             m_Pixels = new Color[width * height];
             Color init = Store(new Color(205 / 255f, 205 / 255f, 205 / 255f, 205 / 255f));
@@ -40,13 +36,11 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get { return m_Format; } }
-        public int mipmapCount { get { return m_Mipmap ? 1 + (int)Math.Floor(Math.Log(Math.Max(1, Math.Max(m_Width, m_Height)), 2)) : 1; } }
         public override int width { get { return m_Width; } set { throw new Exception("Texture2D width is read-only; use Resize."); } }
         public override int height { get { return m_Height; } set { throw new Exception("Texture2D height is read-only; use Resize."); } }
 
-        // 4x4 shared textures, as Unity's: black is (0, 0, 0, 0), white (1, 1, 1, 1).
+        // A 4x4 shared texture, as Unity's: black is (0, 0, 0, 0).
         public static Texture2D blackTexture { get { return s_Black ?? (s_Black = Filled("black", new Color(0f, 0f, 0f, 0f))); } }
-        public static Texture2D whiteTexture { get { return s_White ?? (s_White = Filled("white", Color.white)); } }
         static Texture2D Filled(string name, Color c)
         {
             var t = new Texture2D(4, 4, TextureFormat.RGBA32, false) { name = name };
@@ -98,17 +92,8 @@ namespace UnityEngine
         }
 
         public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
-        public Color[] GetPixels(int miplevel) { return GetPixels(); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var result = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++)
-                for (int i = 0; i < blockWidth; i++) result[j * blockWidth + i] = m_Pixels[(y + j) * m_Width + x + i];
-            return result;
-        }
 
         public void SetPixels(Color[] colors) { SetPixels(0, 0, m_Width, m_Height, colors); }
-        public void SetPixels(Color[] colors, int miplevel) { SetPixels(colors); }
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
             if (colors == null || colors.Length < blockWidth * blockHeight)
@@ -117,76 +102,31 @@ namespace UnityEngine
                 for (int i = 0; i < blockWidth; i++) m_Pixels[(y + j) * m_Width + x + i] = Store(colors[j * blockWidth + i]);
         }
 
-        public Color32[] GetPixels32()
-        {
-            var result = new Color32[m_Pixels.Length];
-            for (int i = 0; i < result.Length; i++) result[i] = m_Pixels[i];
-            return result;
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors == null || colors.Length < m_Pixels.Length) throw new ArgumentException("Array size must be at least width*height");
-            for (int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = Store(colors[i]);
-        }
-
         // Pixels are always readable here: Apply has nothing to upload.
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-
-        public bool Resize(int width, int height)
-        {
-            m_Width = width; m_Height = height;
-            m_Pixels = new Color[width * height];
-            return true;
-        }
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            m_Format = format; m_Mipmap = hasMipMap;
-            return Resize(width, height);
-        }
     }
 
     public sealed partial class Sprite : Object
     {
         Texture2D m_Texture;
         Rect m_Rect;
-        Vector2 m_Pivot;
         float m_PixelsPerUnit;
-        Vector4 m_Border;
 
         Sprite() { }
 
-        // pivot is given relative to the rect (0..1); Sprite.pivot answers it in pixels, as Unity does.
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, Vector4.zero); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude) { return Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
         {
             if (texture == null) return null;
             return new Sprite
             {
-                m_Texture = texture, m_Rect = rect, m_PixelsPerUnit = pixelsPerUnit, m_Border = border,
-                m_Pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture.name
+                m_Texture = texture, m_Rect = rect, m_PixelsPerUnit = pixelsPerUnit, name = texture.name
             };
         }
 
         public Texture2D texture { get { return m_Texture; } }
         public Rect rect { get { return m_Rect; } }
-        public Rect textureRect { get { return m_Rect; } }
-        public Vector2 pivot { get { return m_Pivot; } }
         public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
-        public Vector4 border { get { return m_Border; } }
-        public Bounds bounds
-        {
-            get
-            {
-                var size = new Vector3(m_Rect.width / m_PixelsPerUnit, m_Rect.height / m_PixelsPerUnit, 0.2f);
-                var center = new Vector3((m_Rect.width * 0.5f - m_Pivot.x) / m_PixelsPerUnit, (m_Rect.height * 0.5f - m_Pivot.y) / m_PixelsPerUnit, 0f);
-                return new Bounds(center, size);
-            }
-        }
     }
 
     public enum SpriteMeshType { FullRect = 0, Tight = 1 }

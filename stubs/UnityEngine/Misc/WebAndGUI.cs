@@ -2,7 +2,6 @@
 // once), TextEditor/GUIContent/GUIUtility with an in-memory clipboard, and Gizmos (drawing is a no-op).
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -29,28 +28,17 @@ namespace UnityEngine
         public string url { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public int bytesDownloaded { get { return m_Bytes != null ? m_Bytes.Length : 0; } }
         public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
-        public string text { get { return m_Bytes != null ? Encoding.UTF8.GetString(m_Bytes) : ""; } }
         public override bool keepWaiting { get { return false; } }
         public void Dispose() { }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
     }
 
     public partial class GUIContent
     {
         public string text = "";
-        public Texture image;
-        public string tooltip = "";
 
         public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
-        public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
-        public GUIContent(GUIContent src) { text = src.text; image = src.image; tooltip = src.tooltip; }
-        public static GUIContent none { get { return new GUIContent(""); } }
     }
 
     public partial class GUIUtility
@@ -78,40 +66,12 @@ namespace UnityEngine
         }
 
         public void SelectAll() { selectIndex = 0; cursorIndex = text.Length; }
-        public void SelectNone() { selectIndex = cursorIndex; }
         public void Copy() { if (hasSelection) GUIUtility.systemCopyBuffer = SelectedText; }
-        public bool Cut()
-        {
-            if (!hasSelection) return false;
-            Copy();
-            ReplaceSelection("");
-            return true;
-        }
-        public bool Paste()
-        {
-            string clip = GUIUtility.systemCopyBuffer;
-            if (string.IsNullOrEmpty(clip)) return false;
-            ReplaceSelection(clip);
-            return true;
-        }
-
-        void ReplaceSelection(string with)
-        {
-            int a = Mathf.Clamp(Mathf.Min(cursorIndex, selectIndex), 0, text.Length), b = Mathf.Clamp(Mathf.Max(cursorIndex, selectIndex), 0, text.Length);
-            content.text = text.Substring(0, a) + with + text.Substring(b);
-            cursorIndex = selectIndex = a + with.Length;
-        }
     }
 
     public sealed partial class Gizmos
     {
         public static Color color { get; set; } = Color.white;
-        public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawRay(Vector3 from, Vector3 direction) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawIcon(Vector3 center, string name) { }
     }
 }

@@ -9,17 +9,9 @@ namespace UnityEngine.UI
 {
     public abstract partial class Graphic : UIBehaviour
     {
-        [SerializeField] protected Material m_Material;
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] bool m_RaycastTarget = true;
-        static Material s_DefaultUI;
 
-        public static Material defaultGraphicMaterial { get { return s_DefaultUI ?? (s_DefaultUI = new Material(Shader.Find("UI/Default"))); } }
-        public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
-        public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; SetMaterialDirty(); } }
         public virtual Color color { get { return m_Color; } set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); } }
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public virtual Texture mainTexture { get { return null; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 
@@ -32,38 +24,17 @@ namespace UnityEngine.UI
 
     }
 
-    public abstract partial class MaskableGraphic : Graphic
-    {
-        [SerializeField] bool m_Maskable = true;
-        public bool maskable { get { return m_Maskable; } set { m_Maskable = value; } }
-    }
+    public abstract partial class MaskableGraphic : Graphic { }
 
     public partial class Image : MaskableGraphic
     {
-        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
-
         [SerializeField] Sprite m_Sprite;
         [NonSerialized] Sprite m_OverrideSprite;
-        [SerializeField] Type m_Type = Type.Simple;
-        [SerializeField] bool m_PreserveAspect;
-        [SerializeField] bool m_FillCenter = true;
-        [SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] float m_FillAmount = 1f;
-        [SerializeField] bool m_FillClockwise = true;
-        [SerializeField] int m_FillOrigin;
 
         public Sprite sprite { get { return m_Sprite; } set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
         public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; } set { m_OverrideSprite = value; SetAllDirty(); } }
-        public Type type { get { return m_Type; } set { m_Type = value; SetVerticesDirty(); } }
-        public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; SetVerticesDirty(); } }
-        public bool fillCenter { get { return m_FillCenter; } set { m_FillCenter = value; SetVerticesDirty(); } }
-        public FillMethod fillMethod { get { return m_FillMethod; } set { m_FillMethod = value; SetVerticesDirty(); } }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); SetVerticesDirty(); } }
-        public bool fillClockwise { get { return m_FillClockwise; } set { m_FillClockwise = value; SetVerticesDirty(); } }
-        public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; SetVerticesDirty(); } }
-        public bool hasBorder { get { return overrideSprite != null && overrideSprite.border.sqrMagnitude > 0f; } }
-        public override Texture mainTexture { get { return overrideSprite != null ? overrideSprite.texture : null; } }
 
         // Unity's rule: sprite pixels over (sprite pixelsPerUnit / canvas referencePixelsPerUnit).
         public float pixelsPerUnit
@@ -94,7 +65,6 @@ namespace UnityEngine.UI
 
         public Texture texture { get { return m_Texture; } set { if (m_Texture == value) return; m_Texture = value; SetVerticesDirty(); SetMaterialDirty(); } }
         public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; SetVerticesDirty(); } }
-        public override Texture mainTexture { get { return m_Texture; } }
 
         public override void SetNativeSize()
         {
@@ -107,21 +77,16 @@ namespace UnityEngine.UI
 
     public partial class Text : MaskableGraphic
     {
-        [SerializeField] Font m_Font;
         [SerializeField] protected string m_Text = string.Empty;
         [SerializeField] int m_FontSize = 14;
-        [SerializeField] FontStyle m_FontStyle = FontStyle.Normal;
         [SerializeField] bool m_BestFit;
         [SerializeField] int m_MinSize = 10;
         [SerializeField] int m_MaxSize = 40;
-        [SerializeField] TextAnchor m_Alignment = TextAnchor.UpperLeft;
         [SerializeField] bool m_RichText = true;
         [SerializeField] HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
-        [SerializeField] VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
         [SerializeField] float m_LineSpacing = 1f;
         [NonSerialized] TextGenerator m_Generator;
 
-        public Font font { get { return m_Font; } set { m_Font = value; SetAllDirty(); } }
         public virtual string text
         {
             get { return m_Text; }
@@ -134,31 +99,14 @@ namespace UnityEngine.UI
             }
         }
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; SetVerticesDirty(); } }
-        public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; SetVerticesDirty(); } }
         public bool resizeTextForBestFit { get { return m_BestFit; } set { m_BestFit = value; SetVerticesDirty(); } }
         public int resizeTextMinSize { get { return m_MinSize; } set { m_MinSize = value; SetVerticesDirty(); } }
         public int resizeTextMaxSize { get { return m_MaxSize; } set { m_MaxSize = value; SetVerticesDirty(); } }
-        public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; SetVerticesDirty(); } }
         public bool supportRichText { get { return m_RichText; } set { m_RichText = value; SetVerticesDirty(); } }
         public HorizontalWrapMode horizontalOverflow { get { return m_HorizontalOverflow; } set { m_HorizontalOverflow = value; SetVerticesDirty(); } }
-        public VerticalWrapMode verticalOverflow { get { return m_VerticalOverflow; } set { m_VerticalOverflow = value; SetVerticesDirty(); } }
         public float lineSpacing { get { return m_LineSpacing; } set { m_LineSpacing = value; SetVerticesDirty(); } }
-        public float pixelsPerUnit { get { Canvas c = canvas; return c != null ? c.scaleFactor : 1f; } }
-        public override Texture mainTexture { get { return null; } }
 
         public TextGenerator cachedTextGenerator { get { return Generate(); } }
-        public TextGenerator cachedTextGeneratorForLayout { get { return Generate(); } }
-
-        public virtual float preferredWidth { get { return PreferredWidthAt(fontSize); } }
-        public virtual float preferredHeight
-        {
-            get
-            {
-                RectTransform rt = rectTransform;
-                float width = horizontalOverflow == HorizontalWrapMode.Wrap && rt != null ? rt.rect.width : 0f;
-                return LineCount(fontSize, width) * fontSize * lineSpacing;
-            }
-        }
 
         static readonly Regex s_Tags = new Regex(@"</?(b|i|color|size|material|quad)(=[^>]*)?[^>]*>");
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.UI): the vertex-effect base of Unity 5.0/5.1 (IVertexModifier,
-// BaseVertexEffect) and the Shadow and Outline effects working on a UIVertex list.
+// BaseVertexEffect) and the Shadow effect working on a UIVertex list.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -57,12 +57,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public bool useGraphicAlpha
-        {
-            get { return m_UseGraphicAlpha; }
-            set { m_UseGraphicAlpha = value; if (graphic != null) graphic.SetVerticesDirty(); }
-        }
-
         // Appends an unchanged copy of verts[start..end) and turns the originals into the shadow: moved
         // by (x, y) and given the effect colour (alpha scaled by the vertex alpha when useGraphicAlpha).
         // The copies come later in the list, so they are drawn over the shadow.
@@ -85,26 +79,6 @@ namespace UnityEngine.UI
         {
             if (!IsActive()) return;
             ApplyShadow(verts, effectColor, 0, verts.Count, effectDistance.x, effectDistance.y);
-        }
-    }
-
-    public partial class Outline : Shadow
-    {
-        protected Outline() { }
-
-        // Four shadow passes at the diagonal offsets; each pass works on the copies the pass before appended.
-        public override void ModifyVertices(List<UIVertex> verts)
-        {
-            if (!IsActive()) return;
-            float x = effectDistance.x, y = effectDistance.y;
-            int start = 0, end = verts.Count;
-            ApplyShadow(verts, effectColor, start, verts.Count, x, y);
-            start = end; end = verts.Count;
-            ApplyShadow(verts, effectColor, start, verts.Count, x, -y);
-            start = end; end = verts.Count;
-            ApplyShadow(verts, effectColor, start, verts.Count, -x, y);
-            start = end; end = verts.Count;
-            ApplyShadow(verts, effectColor, start, verts.Count, -x, -y);
         }
     }
 }
