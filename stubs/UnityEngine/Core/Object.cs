@@ -149,7 +149,7 @@ namespace UnityEngine
             {
                 if (f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(Behaviour) || f.DeclaringType == typeof(MonoBehaviour)) continue;
                 if (f.DeclaringType == typeof(Transform) && (f.Name == "m_Parent" || f.Name == "m_Children")) continue;
-                if (f.IsInitOnly || f.IsNotSerialized) continue;
+                if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                 if (!IsEngineType(f.DeclaringType) && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                 f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map, 0));
             }
@@ -176,7 +176,7 @@ namespace UnityEngine
                 foreach (object e in list) nl.Add(CopyValue(e, t.GetGenericArguments()[0], map, depth + 1));
                 return nl;
             }
-            if (t.IsSerializable && !(v is IEnumerable))
+            if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is IEnumerable))
             {
                 object n = t.IsValueType ? v : Activator.CreateInstance(t, true);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
