@@ -15,7 +15,13 @@ static class Program
         EngineHost.AddScene("Splash", BuildSplash);
         EngineHost.AddScene("Cover", BuildCover);
         EngineHost.LoadScene(0);
-        EngineHost.Run(seconds);
+        Console.WriteLine("---- scene \"" + Application.loadedLevelName + "\" loaded");
+        for (string scene = Application.loadedLevelName; Time.unscaledTime < seconds; EngineHost.Frame())
+            if (scene != Application.loadedLevelName)
+            {
+                scene = Application.loadedLevelName;
+                Console.WriteLine("---- scene \"" + scene + "\" loaded at " + Time.unscaledTime.ToString("0.00") + " s");
+            }
 
         Console.WriteLine("---- after " + seconds + " s: scene \"" + Application.loadedLevelName + "\"");
         Coins coins = UnityEngine.Object.FindObjectOfType<Coins>();
