@@ -66,21 +66,19 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false, null); }
+        public static Object Instantiate(Object original) { return Clone(original, null, false); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object o = Clone(original, null, false, null);
+            Object o = Clone(original, null, false);
             Transform t = ((o as GameObject)?.transform) ?? (o as Component)?.transform;
             if (t != null) { t.position = position; t.rotation = rotation; }
             return o;
         }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null); }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 
-        static Object Clone(Object original, Transform parent, bool worldStays, object unused)
+        static Object Clone(Object original, Transform parent, bool worldStays)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -151,36 +149,36 @@ namespace UnityEngine
                 if (f.DeclaringType == typeof(Transform) && (f.Name == "m_Parent" || f.Name == "m_Children")) continue;
                 if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                 if (!IsEngineType(f.DeclaringType) && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map, 0));
+                f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
             }
         }
 
-        static object CopyValue(object v, Type declared, Dictionary<Object, Object> map, int depth)
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
             if (v == null) return null;
             if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
             if (v is Delegate) return null;
             Type t = v.GetType();
             if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType && IsEngineType(t)) return v;
-            if (v is UnityEngine.Events.UnityEventBase ev) return ev.CloneWith(x => CopyValue(x, typeof(object), map, depth + 1));
+            if (v is UnityEngine.Events.UnityEventBase ev) return ev.CloneWith(x => CopyValue(x, map, depth + 1));
             if (depth > 8) return v;
             if (v is Array a)
             {
                 Array na = Array.CreateInstance(t.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), t.GetElementType(), map, depth + 1), i);
+                for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
                 return na;
             }
             if (v is IList list && t.IsGenericType)
             {
                 var nl = (IList)Activator.CreateInstance(t);
-                foreach (object e in list) nl.Add(CopyValue(e, t.GetGenericArguments()[0], map, depth + 1));
+                foreach (object e in list) nl.Add(CopyValue(e, map, depth + 1));
                 return nl;
             }
             if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is IEnumerable))
             {
                 object n = t.IsValueType ? v : Activator.CreateInstance(t, true);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    f.SetValue(n, CopyValue(f.GetValue(v), f.FieldType, map, depth + 1));
+                    f.SetValue(n, CopyValue(f.GetValue(v), map, depth + 1));
                 return n;
             }
             return v;
