@@ -63,8 +63,15 @@ public class DataAndDailyTests : World
         level.Reset_best();
         Assert.Equal(0f, level.best);
         Assert.Equal(1, level.unlockMoney);
+        level.positions.Add(Vector3.one);
+        level.Set_positions();
+        level.Reset_positions();
+        Assert.Empty(level.positions);
+        level.positions.Add(Vector3.one);
+        level.Set_positions();
         level.ResetAll();
         Assert.Equal(300, level.unlockMoney);
+        Assert.Empty(level.positions);
         Restart();
         Assert.Equal(300, Main.Sington().GetNowLevelData(3).unlockMoney);
     }

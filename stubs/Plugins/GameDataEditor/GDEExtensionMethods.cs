@@ -53,16 +53,14 @@ namespace GameDataEditor
         }
 
         /// <summary>
-        /// Reads a list of [x, y, z] entries. The converted list replaces the raw one in the
-        /// dictionary, so later reads return that same list.
+        /// Reads a list of [x, y, z] entries. Each read hands out a new list, so changing it leaves
+        /// the dictionary as it was.
         /// </summary>
         public static bool TryGetVector3List(this Dictionary<string, object> dict, string key, out List<Vector3> value)
         {
             object o;
             value = null;
             if (!TryGetValue(dict, key, out o)) return false;
-            value = o as List<Vector3>;
-            if (value != null) return true;
             var raw = o as List<object>;
             if (raw == null) return false;
             value = new List<Vector3>();
@@ -73,7 +71,6 @@ namespace GameDataEditor
                 value.Add(new Vector3(Convert.ToSingle(c[0], CultureInfo.InvariantCulture),
                     Convert.ToSingle(c[1], CultureInfo.InvariantCulture), Convert.ToSingle(c[2], CultureInfo.InvariantCulture)));
             }
-            dict[key] = value;
             return true;
         }
 
