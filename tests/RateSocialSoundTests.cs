@@ -152,6 +152,7 @@ public class RateSocialSoundTests : World
     {
         Toggle music = null, sound = null;
         AudioSource source = null;
+        ButtonSound muted = null;
         EngineHost.Batch(() =>
         {
             var set = Add<SoundSetting>();
@@ -164,12 +165,16 @@ public class RateSocialSoundTests : World
             scene.audioSource = new System.Collections.Generic.List<AudioSource>();
             source = new GameObject("Engine").AddComponent<AudioSource>();
             source.transform.SetParent(scene.transform);
+            muted = Ui("Button", scene.transform).AddComponent<ButtonSound>();
+            muted.click = AudioClip.Create("click", 4410, 1, 44100, false);
         });
         EngineHost.Frame();
         Assert.True(source.enabled && music.isOn && sound.isOn);
         sound.OnPointerClick(null);
         Assert.Equal(0f, PersistentAudioSettings.MixerVolume);
         Assert.False(source.enabled);
+        muted.OnPointerDown(null);
+        Assert.False(muted.GetComponent<AudioSource>().isPlaying);
         sound.OnPointerClick(null);
         Assert.Equal(1f, PersistentAudioSettings.MixerVolume);
         Assert.True(source.enabled);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): audio and animation as state, no sound and no clips played.
-// An AudioSource plays for its clip's length (by the stand-in's real-time clock); an
+// An AudioSource that is active and enabled plays for its clip's length (by the stand-in's real-time clock); an
 // Animator records the triggers it is told to set.
 using System.Collections.Generic;
 
@@ -34,14 +34,14 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_Playing || clip == null) return false;
+                if (!m_Playing || clip == null || !isActiveAndEnabled) return false;
                 return loop || Elapsed < clip.length;
             }
         }
 
         public void Play()
         {
-            if (clip == null) return;
+            if (clip == null || !isActiveAndEnabled) return;
             m_Playing = true;
             m_StartedAt = Time.realtimeSinceStartup;
         }
