@@ -47,7 +47,11 @@ public class PanelAndMenuTests : World
         AddScene("Menu", () => { });
         AddScene("Cover", () => { });
         LoadScene("Menu");
-        var m = Manager(null, DailyBonusPanel, ShopPanel);
+        var m = Manager(w =>
+        {
+            w.widgetPrefabs.Add(Panel<Widget>(GaragePanel, null));
+            Ui("Open", w.widgetPrefabs[0].transform, typeof(Button), typeof(WidgetButton));
+        }, DailyBonusPanel, ShopPanel);
         Widget daily = m.widgets[0];
         var open = Ui("Open", null, typeof(Button), typeof(WidgetButton)).GetComponent<WidgetButton>();
         open.Reset();
@@ -74,6 +78,8 @@ public class PanelAndMenuTests : World
         Click(back);
         Click(back);
         Assert.Equal(0, m.nowStackSize);
+        Assert.NotNull(m.Push(GaragePanel).GetComponentInChildren<WidgetButton>());
+        m.Pop();
 
         back.backSceneName = "";
         Click(back);
@@ -291,7 +297,7 @@ public class PanelAndMenuTests : World
         Batch(() =>
         {
             maker = Add<LevelListMaker>();
-            maker.copyLevel = Ui("Level", maker.transform);
+            maker.copyLevel = Ui("Level", maker.transform, typeof(Button), typeof(WidgetButton));
             ((RectTransform)maker.copyLevel.transform).anchoredPosition = new Vector2(10, 20);
             maker.pagebg = Ui("Page", maker.transform);
             maker.tileX = maker.tileY = 2;

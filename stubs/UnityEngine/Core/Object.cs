@@ -138,6 +138,13 @@ namespace UnityEngine
                     yield return f;
         }
 
+        // As Unity's serializer does, a class with no parameterless constructor is created without one.
+        internal static object NewSerialized(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
         static bool IsEngineType(Type t) { return t.Namespace != null && t.Namespace.StartsWith("UnityEngine"); }
 
         // Unity copies the serialized fields of scripts (public or [SerializeField]); engine components copy their state.
@@ -176,7 +183,7 @@ namespace UnityEngine
             }
             if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is IEnumerable))
             {
-                object n = t.IsValueType ? v : Activator.CreateInstance(t, true);
+                object n = t.IsValueType ? v : NewSerialized(t);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     f.SetValue(n, CopyValue(f.GetValue(v), map, depth + 1));
                 return n;
