@@ -279,6 +279,7 @@ public class VisualTests : World
         Assert.Equal(new[] { "clip.MP4" }, demo.videoFiles);
         Assert.Equal(new[] { "clip.MP4", "Null" }, labels.Select(l => l.text));
         demo.buttons[0].onClick.Invoke();
+        EngineHost.Frame();
         Assert.Equal("file://" + folder + "/clip.MP4", demo.videoFileInputField.text);
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, demo.scrMedia.GetCurrentState());
         var speeds = new List<float>();
@@ -301,6 +302,7 @@ public class VisualTests : World
         var ctrl = Add<MediaPlayerCtrl>();
         var screen = UiOf<RawImage>("Screen");
         ctrl.m_TargetMaterial = new[] { screen.gameObject };
+        ctrl.m_bAutoPlay = false;
         PromotVideoPlayer player = null;
         EngineHost.Batch(() =>
         {
@@ -310,6 +312,7 @@ public class VisualTests : World
         });
         Assert.True(states.unAvailableItems[0].activeSelf && !states.availableItems[0].activeSelf);
         player.SetVideoFilePath(file);
+        EngineHost.Frame();
         Assert.True(player.isPlaying);
         Assert.True(states.availableItems[0].activeSelf && !states.unAvailableItems[0].activeSelf);
         Assert.Same(Texture2D.blackTexture, screen.texture);

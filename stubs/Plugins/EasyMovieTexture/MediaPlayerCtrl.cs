@@ -1,6 +1,6 @@
 // Stand-in for the Easy Movie Texture video-player plug-in: video decoding is a device, so MediaPlayerCtrl is
-// a state machine. Load makes it READY (and plays if m_bAutoPlay; a "file://" path that does not exist gives
-// ERROR); playing advances the position by Time.deltaTime * speed and reaches END after videoDuration
+// a state machine. Load records the file, and the next Update makes it READY (and plays if m_bAutoPlay; a
+// "file://" path that does not exist gives ERROR); playing advances the position by Time.deltaTime * speed and reaches END after videoDuration
 // seconds, then starts over if m_bLoop or calls OnEnd.
 using System;
 using System.IO;
@@ -22,6 +22,7 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     MEDIAPLAYER_STATE state = MEDIAPLAYER_STATE.NOT_READY;
     float position, speed = 1f;
+    bool loading;
 
     void Start()
     {
@@ -30,6 +31,15 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     void Update()
     {
+        if (loading)
+        {
+            loading = false;
+            bool missing = m_strFileName.StartsWith("file://") && !File.Exists(m_strFileName.Substring("file://".Length));
+            state = missing ? MEDIAPLAYER_STATE.ERROR : MEDIAPLAYER_STATE.READY;
+            Debug.Log("[MediaPlayerCtrl] Load " + m_strFileName + " -> " + state);
+            if (state == MEDIAPLAYER_STATE.READY && m_bAutoPlay) Play();
+            return;
+        }
         if (state != MEDIAPLAYER_STATE.PLAYING) return;
         position += Time.deltaTime * speed;
         if (position < videoDuration) return;
@@ -44,10 +54,8 @@ public class MediaPlayerCtrl : MonoBehaviour
     {
         m_strFileName = strFileName;
         position = 0f;
-        bool missing = strFileName.StartsWith("file://") && !File.Exists(strFileName.Substring("file://".Length));
-        state = missing ? MEDIAPLAYER_STATE.ERROR : MEDIAPLAYER_STATE.READY;
-        Debug.Log("[MediaPlayerCtrl] Load " + strFileName + " -> " + state);
-        if (state == MEDIAPLAYER_STATE.READY && m_bAutoPlay) Play();
+        state = MEDIAPLAYER_STATE.NOT_READY;
+        loading = true;
     }
 
     public void Play()
@@ -68,6 +76,7 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     public void UnLoad()
     {
+        loading = false;
         state = MEDIAPLAYER_STATE.NOT_READY;
         position = 0f;
     }
