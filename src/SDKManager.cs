@@ -462,7 +462,7 @@ public class SDKManager : MonoBehaviour
 
     /// <summary>
     /// When the interstitial switch is off, nothing is shown, including house ads. House ads also
-    /// need the promo system to be enabled.
+    /// need the house-ad switch on and the promo system to be enabled.
     /// </summary>
     public void ShowInterstitialAds(InterstitialAdsType adType, bool autoDetectAdStateAndChangeType)
     {
@@ -480,7 +480,7 @@ public class SDKManager : MonoBehaviour
             }
             else if (adType == InterstitialAdsType.InterstitialHouseAd || adType == InterstitialAdsType.FullScreenInterstitialHouseAd )
             {
-                if (PromotSystemManagers.Instance().enablePromot)
+                if (isHouseadOpen && PromotSystemManagers.Instance().enablePromot)
                 {
                     if (adType == InterstitialAdsType.InterstitialHouseAd)
                     {

@@ -28,11 +28,12 @@ public class PurchaseAndAdsTests : World
         p.enablePromot = true;
         p.promots.Clear();
         foreach (Promo t in ready) p.promots.Add(new PromotSystemManagers.PromotAd { type = t, link = "market://details?id=" + t });
-        p.CloseInterstitialAds();
+        EngineHost.Logs.Clear();
         shown = 0;
         Random.seed = seed;
         SDKManager.Instance().ShowInterstitialAds(asked);
-        return shown > 0 ? "network" : p.showingInterstitialAd == null ? "none" : p.showingInterstitialAd.type.ToString();
+        string promo = EngineHost.Logs.Find(l => l.StartsWith("Show promot "));
+        return shown > 0 ? "network" : promo == null ? "none" : promo.Split(' ')[2];
     }
 
     [Fact]
@@ -55,7 +56,8 @@ public class PurchaseAndAdsTests : World
 
         item.purchaseId = "no_such_item";
         item.OnPurchase();
-        Assert.Contains(EngineHost.Logs, l => l.StartsWith("Error: ") && l.Contains("no_such_item"));
+        Assert.Equal("", item.testInfoText.text);
+        Assert.True(sdk.isAdmobInterstitialOpen);
         item.purchaseId = "remove_ads";
         item.OnPurchase(); offer.ClickBuy(); coins.OnRealMoneyBuy();
         EngineHost.Run(1);
@@ -83,6 +85,8 @@ public class PurchaseAndAdsTests : World
         Assert.NotEqual("", item.testInfoText.text);
         Restart();
         Assert.True(SDKManager.Instance().canRestoreFlag);
+        SDKManager.Instance().OpenAdMobeInterstitialAllTheTime();
+        Assert.Equal("none", Show(Ad.InterstitialHouseAd, true, Promo.Interstitial));
     }
 
     [Fact]
@@ -145,6 +149,10 @@ public class PurchaseAndAdsTests : World
         Assert.Equal("none", Show(Ad.InterstitialHouseAd, true, Promo.Interstitial));
         SDKManager.Instance().OpenAdMobeInterstitialAllTheTime();
         Assert.Equal("network", Show(Ad.InterstitialAd, true, Promo.Interstitial));
+        SDKManager.Instance().CloseHouseAdAllTheTime();
+        Restart();
+        Assert.Equal("none", Show(Ad.InterstitialHouseAd, true, Promo.Interstitial));
+        Assert.Equal("none", Show(Ad.FullScreenInterstitialHouseAd, false, Promo.FullScreenInterstitial));
     }
 
     [Fact]

@@ -50,11 +50,6 @@ namespace PromotSystem
         /// </summary>
         public GameObject moreGamesView;
 
-        /// <summary>
-        /// The promo showing as interstitial (null when none).
-        /// </summary>
-        public PromotAd showingInterstitialAd;
-
         private int nextIndex = 0;
 
         public static PromotSystemManagers Instance()
@@ -133,11 +128,6 @@ namespace PromotSystem
             ShowInterstitial(PromotAdType.FullScreenInterstitial);
         }
 
-        public void CloseInterstitialAds()
-        {
-            showingInterstitialAd = null;
-        }
-
         /// <summary>
         /// The next interstitial promo's sprite and link, for a panel of the game's own.
         /// </summary>
@@ -175,7 +165,6 @@ namespace PromotSystem
             {
                 return;
             }
-            showingInterstitialAd = ad;
             Debug.Log(string.Format("Show promot {0} {1} ({2}) --> Time : {3}", type, ad.gameName, ad.link, Time.time));
         }
 
