@@ -23,10 +23,9 @@ public class RateSocialSoundTests : World
         Assert.Equal(3, RatemeLevelHandler.PlayedLevelCount());
         EngineHost.Frame();
         var stars = Object.FindObjectOfType<StarHandler>();
-        stars.SelectedSprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
         var buttons = stars.StarRoot.GetComponentsInChildren<StarButton>();
         buttons[2].OnPointerEnter(null);
-        Assert.Equal(new[] { true, true, true, false, false }, buttons.Select(s => s.GetComponent<Image>().sprite == stars.SelectedSprite));
+        Assert.Equal(new[] { "StarSelected", "StarSelected", "StarSelected", "StarUnselected", "StarUnselected" }, buttons.Select(s => s.GetComponent<Image>().sprite.name));
         buttons[4].OnPointerClick(null);
         Assert.Equal(4, done);
         Assert.Equal("market://details?id=" + Application.identifier, Application.lastOpenedURL);
