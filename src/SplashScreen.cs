@@ -123,7 +123,7 @@ public class SplashScreen : MonoBehaviour {
 				? currentSplashImage.transform.DOScale(currentSplashImage.transform.localScale * 1.1f, splashAnims[i].showDuration + splashAnims[i].keepDuration + splashAnims[i].hideDuration)
 					: null;
 			
-			Tween tweenHide = splashAnims[i].hideDuration > 0f
+			Tween tweenHide = splashAnims[i].hideDuration > 0f && i != splashAnims.Length - 1
 				? currentSplashImage.DOColor(splashAnims[i].hideColor, splashAnims[i].hideDuration)
 					: null;
 

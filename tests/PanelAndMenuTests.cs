@@ -273,7 +273,7 @@ public class PanelAndMenuTests : World
                 var splash = Add<SplashScreen>();
                 logo = Ui("Logo", Ui("Canvas").transform, typeof(Image)).GetComponent<Image>();
                 splash.splashImage = logo;
-                splash.splashAnims = new[] { new SplashScreen.SplashImage(), new SplashScreen.SplashImage() };
+                splash.splashAnims = new[] { new SplashScreen.SplashImage(), new SplashScreen.SplashImage { hideDuration = 3 } };
                 splash.firstStartUpScene = "Tutorial";
             });
             AddScene("Menu", () => { });
@@ -282,6 +282,7 @@ public class PanelAndMenuTests : World
             Run(0.8f);
             Assert.Equal(Color.white, logo.transform.parent.GetChild(1).GetComponent<Image>().color);
             Run(1.6f);
+            Assert.Equal(Color.white, logo.transform.parent.GetChild(2).GetComponent<Image>().color);
             Assert.Equal("Splash", Application.loadedLevelName);
             Run(0.2f);
             Assert.Equal(next, Application.loadedLevelName);
