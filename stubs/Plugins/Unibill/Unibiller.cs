@@ -1,5 +1,5 @@
 // Stand-in for the Unibill billing plug-in: answers unpaid. Products come from the Resources text asset
-// "unibillInventory" ({ "items": [ { "id", "name", "type", "price" } ] }). A purchase always fails and a
+// "unibillInventory" ({ "items": [ { "id", "name", "type" } ] }). A purchase always fails and a
 // restore succeeds with nothing restored; only a test's own RecordPurchaseForTest call records a purchase
 // (kept in memory only, so no start, setting or file can grant one).
 using System;
@@ -17,16 +17,14 @@ public class PurchasableItem
 {
 	public string Id { get; private set; }
 	public string name { get; private set; }
-	public string localizedPriceString { get; private set; }
 	public PurchaseType PurchaseType { get; private set; }
 	public string receipt { get; internal set; }
 
-	public PurchasableItem(string id, string name, PurchaseType type, string price)
+	public PurchasableItem(string id, string name, PurchaseType type)
 	{
 		Id = id;
 		this.name = name;
 		PurchaseType = type;
-		localizedPriceString = price;
 		receipt = string.Empty;
 	}
 }
@@ -34,7 +32,6 @@ public class PurchasableItem
 public static class Unibiller
 {
 	public static event Action onPurchaseCompleteEvent;
-	public static event Action<PurchasableItem> onPurchaseFailedEvent;
 	public static event Action<bool> onTransactionsRestoredEvent;
 
 	static PurchasableItem[] items;
@@ -75,10 +72,6 @@ public static class Unibiller
 		else
 		{
 			Debug.Log("Unibill stand-in: purchase of " + id + " failed (no payment in the stand-in)");
-		}
-		if (onPurchaseFailedEvent != null)
-		{
-			onPurchaseFailedEvent(item);
 		}
 	}
 
@@ -125,7 +118,7 @@ public static class Unibiller
 				foreach (JsonElement e in doc.RootElement.GetProperty("items").EnumerateArray())
 				{
 					list.Add(new PurchasableItem(e.GetProperty("id").GetString(), e.GetProperty("name").GetString(),
-						(PurchaseType)Enum.Parse(typeof(PurchaseType), e.GetProperty("type").GetString()), e.GetProperty("price").GetString()));
+						(PurchaseType)Enum.Parse(typeof(PurchaseType), e.GetProperty("type").GetString())));
 				}
 			}
 		}

@@ -30,7 +30,6 @@ namespace UnityEngine
         public static bool isMobilePlatform { get { return false; } }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string identifier { get; set; } = "com.example.parkinggame";
-        public static string version { get; set; } = "1.0";
         const string productName = "ParkingGame";
 
         static string Root

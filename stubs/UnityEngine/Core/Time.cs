@@ -9,12 +9,10 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float step)
         {
-            frameCount++;
             unscaledDeltaTime = step;
             unscaledTime += step;
             realtimeSinceStartup += step;
@@ -25,7 +23,6 @@ namespace UnityEngine
         internal static void ResetClock()
         {
             time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
-            frameCount = 0;
             timeScale = 1f;
         }
     }

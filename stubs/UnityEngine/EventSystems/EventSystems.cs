@@ -34,9 +34,8 @@ namespace UnityEngine.EventSystems
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
 
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { eligibleForClick = true; }
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public bool eligibleForClick { get; set; }
         public Vector2 delta { get; set; }
         public bool dragging { get; set; }
         public InputButton button { get; set; }

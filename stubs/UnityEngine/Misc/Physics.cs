@@ -11,9 +11,6 @@ namespace UnityEngine
         Vector3 m_AngularVelocity;
         public float mass = 1f;
         public float drag;
-        public bool isKinematic;
-        // Per-axis moment of inertia used to turn torques into angular velocity.
-        public Vector3 inertiaTensor = Vector3.one;
         public float maxAngularVelocity = 7f;
 
         public Vector3 angularVelocity
@@ -38,14 +35,12 @@ namespace UnityEngine
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (isKinematic) return;
             velocity += Change(force, new Vector3(mass, mass, mass), mode);
         }
 
         public void AddTorque(Vector3 torque, ForceMode mode)
         {
-            if (isKinematic) return;
-            angularVelocity += Change(torque, inertiaTensor, mode);
+            angularVelocity += Change(torque, Vector3.one, mode);
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): cameras, renderers, meshes, materials and shaders as state;
+// Stand-in for the Unity engine (UnityEngine): cameras, renderers, meshes and materials as state;
 // nothing is drawn.
 using System;
 using System.Collections.Generic;
@@ -34,7 +34,7 @@ namespace UnityEngine
         // As in Unity, reading material(s) gives this renderer its own copies of the shared materials.
         public Material material
         {
-            get { Instance(); if (m_Materials.Length == 0) m_Materials = new[] { new Material(Shader.Find("Standard")) }; return m_Materials[0]; }
+            get { Instance(); if (m_Materials.Length == 0) m_Materials = new[] { new Material() }; return m_Materials[0]; }
             set { sharedMaterial = value; }
         }
 
@@ -106,33 +106,16 @@ namespace UnityEngine
         public int[] triangles { get { return C(m_Triangles); } set { m_Triangles = C(value); } }
     }
 
-    public sealed partial class Shader : Object
-    {
-        static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
-        Shader() { }
-
-        public static Shader Find(string name)
-        {
-            if (name == null) return null;
-            if (!s_Shaders.TryGetValue(name, out Shader s)) s_Shaders[name] = s = new Shader { name = name };
-            return s;
-        }
-    }
-
     // Material properties live in one table by name; mainTexture is "_MainTex".
     public partial class Material : Object
     {
-        public Shader shader;
-        public int renderQueue = -1;
         // Replaced on every write, never changed in place, so a shallow copy of a Material stays independent.
         Dictionary<string, object> m_Props = new Dictionary<string, object>();
 
-        public Material(Shader shader) { this.shader = shader; name = ""; }
+        internal Material() { name = ""; }
         public Material(Material source)
         {
-            shader = source.shader;
             name = source.name;
-            renderQueue = source.renderQueue;
             m_Props = source.m_Props;
         }
 

@@ -6,7 +6,7 @@ using System.IO;
 namespace UnityEngine
 {
     // Reads file:// URLs (and plain absolute paths) synchronously in the constructor, so it is done at once.
-    public partial class WWW : CustomYieldInstruction, IDisposable
+    public partial class WWW : CustomYieldInstruction
     {
         readonly byte[] m_Bytes;
 
@@ -30,7 +30,6 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
         public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
         public override bool keepWaiting { get { return false; } }
-        public void Dispose() { }
     }
 
     public partial class GUIContent
