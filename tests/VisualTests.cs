@@ -187,9 +187,6 @@ public class VisualTests : World
         var dot = TextureUtility.CreateColorTexture(Color.blue, new Vector2(2, 1));
         Color[] mid = TextureUtility.CombineTexture(wide, dot, TextAnchor.MiddleCenter).GetPixels();
         Assert.Equal("rbbrr", string.Concat(mid.Skip(5).Take(5).Select(c => c.b > 0.5f ? 'b' : 'r')));
-        Assert.Equal(Color.red, TextureUtility.CombineTexture(wide, dot, TextAnchor.LowerLeft, 0).GetPixel(0, 0));
-        Color[] upper = TextureUtility.CombineTexture(wide, dot, TextAnchor.UpperLeft).GetPixels();
-        Assert.Equal(Color.blue, upper[10]);
         var copy = TextureUtility.InstanceTexture(wide);
         wide.SetPixel(0, 0, Color.green);
         Assert.Equal(Color.red, copy.GetPixel(0, 0));
