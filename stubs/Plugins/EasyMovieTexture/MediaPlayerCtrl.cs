@@ -1,7 +1,7 @@
 // Stand-in for the Easy Movie Texture video-player plug-in: video decoding is a device, so MediaPlayerCtrl is
 // a state machine. Load records the file, and the next Update makes it READY (and plays if m_bAutoPlay; a
-// "file://" path that does not exist gives ERROR); playing advances the position by Time.deltaTime * speed and reaches END after videoDuration
-// seconds, then starts over if m_bLoop or calls OnEnd.
+// "file://" path that does not exist gives ERROR); playing advances the position by Time.deltaTime * speed
+// and reaches END after videoDuration seconds, then starts over if m_bLoop or calls OnEnd.
 using System;
 using System.IO;
 using UnityEngine;
