@@ -39,7 +39,7 @@ public class Camera2d : MonoBehaviour {
         // Both lerps run before the early returns so the camera keeps easing even when the index
         // is held.
         ccamera.localPosition = Vector3.Lerp(ccamera.localPosition, cams[nowIndex].localPosition, changeSpeed * Time.deltaTime);
-        ccamera.rotation = Quaternion.Lerp(ccamera.localRotation, cams[nowIndex].localRotation, angleSpeed * Time.deltaTime);
+        ccamera.localRotation = Quaternion.Lerp(ccamera.localRotation, cams[nowIndex].localRotation, angleSpeed * Time.deltaTime);
         if (isInTriiger) {
             return;
         }

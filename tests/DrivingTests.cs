@@ -34,10 +34,12 @@ public class DrivingTests : World
         var car = Add<Rigidbody>();
         var cam = Add<Camera2d>();
         cam.target = car.transform;
-        cam.ccamera = Ui("Rig").transform;
+        cam.ccamera = Ui("Rig", Ui("Turned").transform).transform;
+        cam.ccamera.parent.rotation = Quaternion.Euler(0, 90, 0);
         Ui("Camera", cam.ccamera);
         cam.cams = Enumerable.Range(0, 4).Select(i => Ui("View").transform).ToArray();
         cam.cams[1].localPosition = Vector3.up;
+        cam.cams[1].localRotation = Quaternion.Euler(20, 0, 0);
         var touch = Add<CameraTouchCtrl>();
         touch.useAutoRota = false;
         ETCInput.SetAxis("TX", 1);
@@ -48,6 +50,7 @@ public class DrivingTests : World
         Assert.Equal(car.transform.position, cam.transform.position);
         Assert.Equal(1, cam.nowIndex);
         Near(Vector3.up, cam.ccamera.localPosition);
+        Assert.True(Quaternion.Angle(cam.cams[1].localRotation, cam.ccamera.localRotation) < 0.1f);
         Near(new Vector3(-70, 30, 0), touch.angle);
         Assert.Equal(touch.nowAngle.y, touch.transform.eulerAngles.y, 3);
 
