@@ -185,7 +185,7 @@ public class DropDownItem : MonoBehaviour {
 	
 	/// <summary>
 	/// Reuses existing element buttons, destroys extra ones and instantiates missing ones, then
-	/// lays them out only when the count changed.
+	/// lays them out only when the count changed; with the same count only the labels change.
 	/// </summary>
 	public void Init(List<string> targetList , string selectItem){
 		
@@ -257,6 +257,11 @@ public class DropDownItem : MonoBehaviour {
 
             }
             UpdateSizeInfo ();
+		}
+		else {
+			for (int i = 0; i < targetList.Count; ++i) {
+				itemButtons[i].text = targetList[i];
+			}
 		}
 		itemButtonRoot.DOKill ();
 		itemButtonRoot.localScale = foldFlag ? foldScale : unfoldScale;
@@ -333,7 +338,7 @@ public class DropDownItem : MonoBehaviour {
         if(oldSiblingIndex == -1)
         {
 			oldSiblingIndex = transform.GetSiblingIndex ();
-            if(menuBgMask == transform.parent)
+            if(menuRoot == transform)
             {
                 oldParent = transform.parent;
             }

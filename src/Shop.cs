@@ -20,8 +20,10 @@ public class Shop : GameWindowInterface {
             // Returning to the garage goes through the Loading scene.
             Loading.LoadScene(ChangeScene.lastSceneName, "Loading");
         }
-
-        ChangeScene.StartChange(ChangeScene.lastSceneName, 2);
+        else
+        {
+            ChangeScene.StartChange(ChangeScene.lastSceneName, 2);
+        }
     }
 
 

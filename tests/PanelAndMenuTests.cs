@@ -260,6 +260,19 @@ public class PanelAndMenuTests : World
         Assert.False(d.TryGetEnumValue(ref dir));
         Assert.Equal(DropDownItem.DropDownDirction.Down, dir);
         Assert.Equal(new[] { "Down", "" }, got);
+        d.Init(new List<string> { "Right" });
+        Assert.Equal("Right", d.itemButtons[0].text);
+        Assert.True(d.itemButtons[0].isOn);
+
+        var own = Drop("A");
+        Set(own, "_menuRoot", null);
+        Transform home = Ui("Panel", own.transform.parent).transform;
+        own.transform.SetParent(home);
+        own.Init();
+        own.ToggleFold();
+        Assert.Same(own.rootCanvas.transform, own.transform.parent);
+        own.ToggleFold();
+        Assert.Same(home, own.transform.parent);
     }
 
     [Fact]
@@ -391,6 +404,7 @@ public class PanelAndMenuTests : World
         Assert.True(shop.closeButton.activeSelf);
         shop.Back();
         Assert.Equal("Loading", Application.loadedLevelName);
+        Assert.Empty(Object.FindObjectsOfType<ChangeScene>());
         Run(0.5f);
         Assert.Equal("Garage", Application.loadedLevelName);
     }
