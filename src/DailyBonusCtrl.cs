@@ -86,12 +86,11 @@ public class DailyBonusCtrl : GameWindowInterface   //管理多天的签到账�
         Debug.Log("刷新日期");
         // -1 means no streak yet, so the first claim moves it to 0, the first day's index.
         int dailyBouns = PlayerPrefs.GetInt("DailyBouns", -1);         //连续获得的天数，最大为days -1
-        int lastDay = PlayerPrefs.GetInt("NowDay",0);                   //上次获得时的日期（一年中的第几天）
+        int lastDay = PlayerPrefs.GetInt("NowDay",0);                   //上次获得时的日期（自公元1年1月1日起的第几天）
         int nowDate = 0;
         if(!isTest){
-            // Day of year resets on 1 January, so a streak that crosses the new year breaks and
-            // starts again at 0.
-            nowDate = System.DateTime.Now.DayOfYear;                        //今天是一年中的第几天
+            // Days are counted from DateTime.MinValue, so a streak runs on across the new year.
+            nowDate = (int)(System.DateTime.Now.Date - System.DateTime.MinValue).TotalDays;     //今天是自公元1年1月1日起的第几天
         }
         else{
             nowDate = lastDay +1;
@@ -277,7 +276,7 @@ public class DailyBonusCtrl : GameWindowInterface   //管理多天的签到账�
 	}
 
     /// <summary>
-    /// True only when today's day-of-year matches the stored one; the streak value read here is not
+    /// True only when today's day number matches the stored one; the streak value read here is not
     /// used.
     /// </summary>
     public static bool IsGot()    //判断是否获取过免费的
@@ -285,7 +284,7 @@ public class DailyBonusCtrl : GameWindowInterface   //管理多天的签到账�
         int bouns = PlayerPrefs.GetInt("DailyBouns", -1);
         int lastDay = PlayerPrefs.GetInt("NowDay", 0);
 
-        int nowDate = System.DateTime.Now.DayOfYear;
+        int nowDate = (int)(System.DateTime.Now.Date - System.DateTime.MinValue).TotalDays;
         if (nowDate != lastDay)
         {
             return false;       //若两次日期不同 则返回正常设置

@@ -25,10 +25,10 @@ public class SpecialOfferTime : MonoBehaviour {
         if (PlayerPrefs.GetInt("fristStart_SpecialOffer", 0) == 0) {
             PlayerPrefs.SetInt("fristStart_SpecialOffer", 1);
             PlayerPrefs.SetInt(SpecialOfferShowFlag, 0);
-            // Times are seconds: day of year times 86400, plus seconds into today. They are stored
-            // as strings and parsed back with double.Parse.
-            PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds + waitTime).ToString());
-            PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+            // Times are seconds since DateTime.MinValue, so they run on across a change of year.
+            // They are stored as strings and parsed back with double.Parse.
+            PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + waitTime).ToString());
+            PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
         }
         _lastRemainTime = double.Parse(PlayerPrefs.GetString(lastRemainTime));
 
@@ -36,7 +36,7 @@ public class SpecialOfferTime : MonoBehaviour {
     void Update() {
         if (CanUpdateTime()) {
             hideSpecialOffer();
-            var time = (float)(_lastRemainTime - ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds));
+            var time = (float)(_lastRemainTime - ((DateTime.Now - DateTime.MinValue).TotalSeconds));
             if (remainShowTime != null) {
                 SetTime((remainShowTime), time);
             }
@@ -45,15 +45,15 @@ public class SpecialOfferTime : MonoBehaviour {
                 // The show phase starts now, so the next offer is due after showTime + waitTime.
                 // Example: a show starting at 4600 s ends at 6400 s, and the next begins at 10000
                 // s.
-                PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds + showTime + waitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime + waitTime).ToString());
                 _lastRemainTime = double.Parse(PlayerPrefs.GetString(lastRemainTime));
-                PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+                PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
             }
 
         }
         else {
             showSpecialOffer();
-            var temp = (float)(double.Parse(PlayerPrefs.GetString(futureTime_30min)) - ((DateTime.Now.DayOfYear * 24 * 3600) + DateTime.Now.TimeOfDay.TotalSeconds));
+            var temp = (float)(double.Parse(PlayerPrefs.GetString(futureTime_30min)) - ((DateTime.Now - DateTime.MinValue).TotalSeconds));
             SetTime(remainTime, temp);
             SetTime(remainTime2, temp);
             // Back to the wait phase. lastRemainTime was already set for the next offer when this

@@ -100,7 +100,7 @@ public class DataAndDailyTests : World
     public void DailyStreakRules()
     {
         OpenDailyScene();
-        int today = DateTime.Now.DayOfYear;
+        int today = (int)(DateTime.Now.Date - DateTime.MinValue).TotalDays;
         Assert.Equal(today, PlayerPrefs.GetInt("NowDay"));
         Assert.Equal(0, PlayerPrefs.GetInt("DailyBouns"));
         Assert.Equal(2, Day(today - 1, 1, true));

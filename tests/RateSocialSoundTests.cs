@@ -128,7 +128,7 @@ public class RateSocialSoundTests : World
         o = Offer(5000, 90.25f);
         Assert.Equal("01:40", o.remainShowTime.text);
 
-        PlayerPrefs.SetString("lastRemainTime", "0");
+        PlayerPrefs.SetString("lastRemainTime", (new System.DateTime(System.DateTime.Now.Year - 1, 12, 30) - System.DateTime.MinValue).TotalSeconds.ToString());
         Restart();
         o = Offer(100.5f, 90.25f);
         EngineHost.Frame();
