@@ -68,8 +68,9 @@ public class ScrollableText : MonoBehaviour
 
     public string GetAddShowMessage()
     {
-        // The leading newline puts each batch on its own line after the previous text.
-        string result = "\n";
+        // The leading newline puts each batch on its own line after the previous text; the first
+        // batch and an empty one add none, so every line of the text is counted in messages.
+        string result = nowMessage.Count == 0 || string.IsNullOrEmpty(textCompoment.text) ? string.Empty : "\n";
         for (int i = 0; i < nowMessage.Count; i++)
         {
             result += nowMessage[i];

@@ -204,7 +204,7 @@ public class VisualTests : World
         EngineHost.Frame();
         Assert.Equal(40f, log.textCompoment.rectTransform.rect.height);
         log.Append("0123456789ABCDEFGHIJKLMNO", Color.red);
-        Assert.Equal("\n<color=#FF0000FF>0123456789</color>\n<color=#FF0000FF>    ABCDEFGHIJ</color>\n<color=#FF0000FF>    KLMNO</color>", log.textCompoment.text);
+        Assert.Equal("<color=#FF0000FF>0123456789</color>\n<color=#FF0000FF>    ABCDEFGHIJ</color>\n<color=#FF0000FF>    KLMNO</color>", log.textCompoment.text);
         Assert.Equal(60f, log.textCompoment.rectTransform.rect.height);
 
         var vertex = new UIVertex { color = Color.white };
@@ -240,9 +240,10 @@ public class VisualTests : World
         log.Append("abcd\r\n\r\nefghi  ");
         Assert.Equal(new[] { "abcd", "efgh", "    i" }, log.nowMessage);
         log.Append("jk\nlm");
+        log.Append("");
         Assert.Equal(5, log.messages.Count);
         Assert.Equal(50f, log.textCompoment.rectTransform.rect.height);
-        Assert.Equal("\nabcd\nefgh\n    i\njk\nlm", log.textCompoment.text);
+        Assert.Equal("abcd\nefgh\n    i\njk\nlm", log.textCompoment.text);
         Assert.Equal("#C8000F80", log.GetColorHexString(new Color32(200, 0, 15, 128)));
 
         log.textCompoment.rectTransform.sizeDelta = new Vector2(5, 100);
