@@ -95,9 +95,8 @@ public class ItemFollowSpline : MonoBehaviour {
 				yield return null;
 			}
 			InitPosAndRot();
+			Spline.enabled=false;
 		}
-		// Runs even with no Spline assigned and throws then.
-		Spline.enabled=false;
 		isMoving=true;
 	}
 
@@ -147,9 +146,8 @@ public class ItemFollowSpline : MonoBehaviour {
 				return;
 			}
 			Dir=dir;
-			// The end counts as reached at 0.99 rather than 1, so MoveOver fires even if the
-			// spline never returns exactly 1.
-			if(Clamping==CurvyClamping.Clamp && mTF>=0.99f){
+			// Clamping stops the move at exactly 1 going forward and 0 going backward.
+			if(Clamping==CurvyClamping.Clamp && (dir>0 ? mTF>=1f : mTF<=0f)){
 				MoveOver();
 			}
 		}else{

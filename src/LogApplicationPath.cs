@@ -100,6 +100,7 @@ public class LogApplicationPath : MonoBehaviour
             {
                 AsppendInfo("Write ToCache File Error:" + ex.Message);
             }
+            www.Dispose();
 
             yield return new WaitForEndOfFrame();
         }

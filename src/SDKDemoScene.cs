@@ -52,9 +52,11 @@ public class SDKDemoScene : MonoBehaviour
     }
     public void LevelIndexChange()
     {
-        // TryParse writes count directly and sets it to zero when the text is not a number.
-        if (levelIndexInputField != null && int.TryParse(levelIndexInputField.text,out count))
+        // count changes only when the text is a number.
+        int index;
+        if (levelIndexInputField != null && int.TryParse(levelIndexInputField.text,out index))
         {
+            count = index;
         }
     }
 

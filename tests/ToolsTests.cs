@@ -130,8 +130,8 @@ public class ToolsTests : World
     public void SplinePlaneAndFollowerRunAlongTheSpline()
     {
         CurvySplinePlaneMaker plane = null, none = null, bad = null;
-        ItemFollowSpline item = null;
-        int ends = 0;
+        ItemFollowSpline item = null, back = null;
+        int ends = 0, backEnds = 0;
         EngineHost.Batch(() =>
         {
             for (int i = 0; i < 3; i++)
@@ -148,6 +148,12 @@ public class ToolsTests : World
             item.Spline = Spline(Vector3.zero, new Vector3(10, 0, 0));
             item.Speed = -5;
             item.overEvents.AddListener(() => ends++);
+            back = Add<ItemFollowSpline>();
+            back.Spline = item.Spline;
+            back.Speed = 5;
+            back.InitialF = 1;
+            back.Forward = false;
+            back.overEvents.AddListener(() => backEnds++);
         });
         EngineHost.Frame();
         Mesh mesh = plane.targetMeshFilter.sharedMesh;
@@ -162,10 +168,12 @@ public class ToolsTests : World
         EngineHost.Run(1f);
         Assert.InRange(item.transform.position.x, 4f, 6f);
         Assert.False(item.Spline.enabled);
-        Assert.Equal(0, ends);
+        Assert.Equal(0, ends + backEnds);
         EngineHost.Run(1.2f);
         Assert.Equal(1, ends);
-        Assert.InRange(item.transform.position.x, 9.9f, 10f);
+        Assert.Equal(1, backEnds);
+        Near(new Vector3(10, 0, 0), item.transform.position);
+        Near(Vector3.zero, back.transform.position);
         Near(Vector3.right, item.transform.forward);
     }
 
@@ -290,7 +298,7 @@ public class ToolsTests : World
         Assert.Equal("Tap | Game1 |  Count: | 1", events.Last());
         demo.levelIndexInputField.text = "x";
         demo.LevelIndexChange();
-        Assert.Equal(0, SDKDemoScene.count);
+        Assert.Equal(1, SDKDemoScene.count);
 
         demo.targetPosition = new Vector3(100, 0, 0);
         demo.SetTimeScaleFreeze();

@@ -187,7 +187,7 @@ namespace milaTor.Widget
             return WidgetManager.Instance.Push(compositieId, id, isPlayHideTween, lastActive, lastInteractive, firstChild, isPlayShowTween);
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return string.Format("{0}, {1}, {2}, {3}, {4}, {5}", compositieId, id, isPlayHideTween, lastActive, lastInteractive, firstChild);
         }

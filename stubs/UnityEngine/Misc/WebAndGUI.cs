@@ -6,7 +6,7 @@ using System.IO;
 namespace UnityEngine
 {
     // Reads file:// URLs (and plain absolute paths) synchronously in the constructor, so it is done at once.
-    public partial class WWW : CustomYieldInstruction
+    public partial class WWW : CustomYieldInstruction, IDisposable
     {
         readonly byte[] m_Bytes;
 
@@ -30,6 +30,8 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
         public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
         public override bool keepWaiting { get { return false; } }
+        // The stand-in holds only managed bytes, so there is nothing to release.
+        public void Dispose() { }
     }
 
     public partial class GUIContent
