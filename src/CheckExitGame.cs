@@ -46,7 +46,7 @@ public class CheckExitGame : MonoBehaviour
                     SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialAd);
                 }
 
-                exitGameInstance = (GameObject)Instantiate(exitGamePrefab);
+                exitGameInstance = Instantiate(exitGamePrefab);
                 exitGameInstance.name = "ExitGame";
             }
         }

@@ -26,7 +26,7 @@ public class FillInfo : MonoBehaviour
     {
         // Copy only takes the selection, so SelectAll must run first.
         TextEditor te = new TextEditor();
-        te.content = new GUIContent(contactText.text.ToString());
+        te.content = new GUIContent(contactText.text);
         te.SelectAll();
         te.Copy();
     }

@@ -72,7 +72,7 @@ public class Main : MonoBehaviour {
             GameObject mainObj = new GameObject();
             mainObj.name = "Main";
             DontDestroyOnLoad(mainObj);
-            _Sington = (Main)mainObj.AddComponent<Main>();
+            _Sington = mainObj.AddComponent<Main>();
             return _Sington;
         }
         else

@@ -55,7 +55,7 @@ public class PositionFixedTrigger : MonoBehaviour
         if (target != null)
         {
             // The car is matched by its root object, so any child collider leaving releases it.
-            if ((GameObject)other.transform.root.gameObject == target)
+            if (other.transform.root.gameObject == target)
             {
                 target = null;
             }

@@ -41,7 +41,7 @@ public class RewardResponses : MonoBehaviour {
 	public void CoinRewardWithAnim(float pesent = 1)
 	{
 		// TargetText must hold a plain integer; any other text throws here.
-		int fromValue = TargetText != null ? int.Parse (TargetText.text.ToString ()) : 0;
+		int fromValue = TargetText != null ? int.Parse (TargetText.text) : 0;
 		// Fractional amounts are rounded to the nearest whole number for the balance, while the
 		// counters truncate.
 		Main.Sington ().GetUserData ().money += Convert.ToInt32( pesent);
@@ -72,7 +72,7 @@ public class RewardResponses : MonoBehaviour {
             }));
 		}
 		if (TargetTotalText!=null) {
-			int fromValueTotal= int.Parse (TargetTotalText.text.ToString ());
+			int fromValueTotal= int.Parse (TargetTotalText.text);
 			StartCoroutine(DoAnim (TargetTotalText,fromValueTotal, (int)(fromValueTotal + pesent),1,()=>{gameObject.SetActive (false);}));
 		}
 	}

@@ -684,7 +684,7 @@ public class SDKManager : MonoBehaviour
             SDKManager managerFromRes = Resources.Load<SDKManager>(typeof(SDKManager).ToString());
             if (managerFromRes != null)
             {
-                instance = Instantiate(managerFromRes) as SDKManager;
+                instance = Instantiate(managerFromRes);
             }
             else
             {

@@ -6,7 +6,7 @@ public class SceneObjectPrefabReplace : MonoBehaviour {
 
 	[ContextMenu("Replace")]
 	public void Replace(){
-		GameObject copy = (GameObject)Instantiate(targetPrefab);
+		GameObject copy = Instantiate(targetPrefab);
 		CopyTransformInfo(transform, copy.transform, usePrefabName, ignoreLocalScale);
 		DestroyImmediate(gameObject);
 	}

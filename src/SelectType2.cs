@@ -72,7 +72,7 @@ public class SelectType2 : PageSelect
             {
                 list[k].GetComponent<RectTransform>().anchoredPosition3D = Vector3.Lerp(
                list[k].GetComponent<RectTransform>().anchoredPosition3D
-                , new Vector3(((float)i) * pageDistance, topPosition.y, topPosition.z), moveSpeed * Time.deltaTime);
+                , new Vector3(i * pageDistance, topPosition.y, topPosition.z), moveSpeed * Time.deltaTime);
                 //缩放
                 list[k].transform.localScale = Vector3.Lerp(list[k].transform.localScale, Vector3.one, 10 * Time.deltaTime);
             }
@@ -92,7 +92,7 @@ public class SelectType2 : PageSelect
 
                     list[k].GetComponent<RectTransform>().anchoredPosition3D = Vector3.Lerp(
                     list[k].GetComponent<RectTransform>().anchoredPosition3D
-                    , new Vector3(((float)i) * pageDistance, sidePosition.y, sidePosition.z), moveSpeed * Time.deltaTime);
+                    , new Vector3(i * pageDistance, sidePosition.y, sidePosition.z), moveSpeed * Time.deltaTime);
                 }
 
 

@@ -19,7 +19,7 @@ namespace ACT
 
         public void PlayAnim()
         {
-            var copy = (GameObject)Instantiate(gameObject, transform.position, transform.rotation);
+            var copy = Instantiate(gameObject, transform.position, transform.rotation);
             copy.transform.SetParent(transform.parent, true);
             copy.transform.localScale = transform.localScale;
             copy.SetActive(true);

@@ -270,7 +270,7 @@ namespace Car
                 var val = bodyList.value[i];
                 // Each piece is a copy placed where its source sits, so the break starts from the
                 // car's current look.
-                GameObject obj = (GameObject)Object.Instantiate(val, val.transform.position, val.transform.rotation) as GameObject;
+                GameObject obj = Object.Instantiate(val, val.transform.position, val.transform.rotation);
                 obj.AddComponent<Rigidbody>();
                 obj.AddComponent<BoxCollider>();
                 // The x and z ranges are zero, so pieces are kicked straight up by 20 to 29 units
