@@ -59,7 +59,7 @@ public class ScrollableText : MonoBehaviour
 
     public void Append(string messageStr, Color targetColor)
     {
-        var addStringLines = splitMessage(messageStr, targetColor);
+        splitMessage(messageStr, targetColor);
         messages.AddRange(nowMessage);
         // The height follows the total line count but never drops below one page.
         textCompoment.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, GetTargetHeight(Mathf.Max(pageCount, messages.Count)));

@@ -40,7 +40,6 @@ public class SelectType2 : PageSelect
         list.Clear();
         int count = 0;
 
-        int page = 0;
         for (int k = 0; k < 1000000; k++)
         {
             GameObject copy;
