@@ -9,8 +9,8 @@ public class BusParkMission : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Removes 3 or 4 random passengers; list needs at least 4 entries.
-        int num=(Random.Range(3,5));
-        for (int i = 0; i < num; i++) {
+        int removeCount=Random.Range(3,5);
+        for (int i = 0; i < removeCount; i++) {
             int index = Random.Range(0, list.Count);
             Destroy(list[index].gameObject);
             list.RemoveAt(index);

@@ -34,6 +34,6 @@ public class FillInfo : MonoBehaviour
     public void OpenInfo()
     {
         // Loads the "InfoContact" prefab from Resources, and the instance is not kept.
-        GameObject FillInfoPrefab = (GameObject)GameObject.Instantiate(Resources.Load("InfoContact"));
+        GameObject infoContact = (GameObject)GameObject.Instantiate(Resources.Load("InfoContact"));
     }
 }

@@ -73,10 +73,10 @@ public class LineMathf : MonoBehaviour
 
 			//求角度平分线、
 			//Mathf.Sin()求单位向量长度
-			float distance1 = Math.Sign (angle) / Mathf.Sin (Mathf.Abs (angle / 2) * Mathf.Deg2Rad);
+			float cornerLength = Math.Sign (angle) / Mathf.Sin (Mathf.Abs (angle / 2) * Mathf.Deg2Rad);
 			rightCornerDirection = (preDirection + nextDirection) / 2;
 			rightCornerDirection = rightCornerDirection.normalized;
-			rightCornerDirection = rightCornerDirection * distance1;
+			rightCornerDirection = rightCornerDirection * cornerLength;
 
 		} else {
 

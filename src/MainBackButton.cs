@@ -89,25 +89,25 @@ public class MainBackButton : MonoBehaviour
     /// </summary>
     public static bool OnBackAction(Component aSender, string backSceneName = "")
     {
-        bool collect = false;
+        bool handled = false;
 
         if (WidgetPopAndCacheButton.CheckPushCacheWidgets())
         {
             WidgetPopAndCacheButton.PushCacheWidgets();
-            collect = true;
+            handled = true;
         }
         else if (milaTor.Widget.WidgetManager.Instance.nowStackSize >= 1)
         {
             milaTor.Widget.WidgetManager.Instance.Pop();
-            collect = true;
+            handled = true;
         }
         else if (!string.IsNullOrEmpty(backSceneName))
         {
             ChangeScene.StartChange(backSceneName);
-            collect = true;
+            handled = true;
         }
         NotificationCenter.DefaultCenter.PostNotification(aSender, "SetAllUnchoosed");
 
-        return collect;
+        return handled;
     }
 }

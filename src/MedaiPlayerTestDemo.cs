@@ -101,11 +101,11 @@ public class MedaiPlayerTestDemo : MonoBehaviour
         {
             // A per-iteration local, so each lambda captures its own button rather than a shared
             // loop variable.
-            Button evt = buttons[i];
+            Button button = buttons[i];
 
-            evt.onClick.AddListener(() => OnPlayVideoButtonClick(evt));
+            button.onClick.AddListener(() => OnPlayVideoButtonClick(button));
 
-            Text button_Text = evt.GetComponentInChildren<Text>();
+            Text button_Text = button.GetComponentInChildren<Text>();
 
             if (button_Text != null)
             {
@@ -119,9 +119,9 @@ public class MedaiPlayerTestDemo : MonoBehaviour
     {
         for (int i = 0; i < buttons.Count; i++)
         {
-            Button evt = buttons[i];
+            Button button = buttons[i];
 
-            Text button_Text = evt.GetComponentInChildren<Text>();
+            Text button_Text = button.GetComponentInChildren<Text>();
 
             if (button_Text != null)
             {
@@ -139,10 +139,10 @@ public class MedaiPlayerTestDemo : MonoBehaviour
         }
     }
 
-    public void OnPlayVideoButtonClick(Button evt)
+    public void OnPlayVideoButtonClick(Button button)
     {
         // The button's position in the list selects the file at the same position in videoFiles.
-        int index = buttons.IndexOf(evt);
+        int index = buttons.IndexOf(button);
 
         if (index >= 0 && index < videoFiles.Count)
         {

@@ -86,7 +86,7 @@ public class SDKManager : MonoBehaviour
     /// </summary>
     private static void CheckPromotBannerState(GameObject specialitem)
     {
-        bool bannerStateChanged = false;
+        bool showPromotBanner = false;
 
         if (SDKManager.Instance().isAdmobBannerOpen && IronSourceAdsManagers.IsWantShowShowBanner())
         {
@@ -94,7 +94,7 @@ public class SDKManager : MonoBehaviour
             //1.check first
             if (IronSourceAdsManagers.IsWaitingLoadingBanner())
             {
-                bannerStateChanged = true;
+                showPromotBanner = true;
             }
             else
             {
@@ -103,15 +103,15 @@ public class SDKManager : MonoBehaviour
                     //2.check Promot banner state
                     if (PromotSystemManagers.Instance().IsPromotBannerReady())
                     {
-                        bool infoFlag = IronSourceAdsManagers.HasLockByItems();
+                        bool hasLock = IronSourceAdsManagers.HasLockByItems();
                         // Only the first special item takes the lock. If another item already
                         // holds it, this item never takes over the slot.
-                        if (!infoFlag || (infoFlag && IronSourceAdsManagers.IsWaitingBySpecialItem(specialitem)))
+                        if (!hasLock || (hasLock && IronSourceAdsManagers.IsWaitingBySpecialItem(specialitem)))
                         {
-                            if (!infoFlag)
+                            if (!hasLock)
                                 LockBanner(specialitem);
 
-                            bannerStateChanged = true;
+                            showPromotBanner = true;
                         }
                     }
                     else
@@ -124,7 +124,7 @@ public class SDKManager : MonoBehaviour
             }
         }
 
-        if (bannerStateChanged)
+        if (showPromotBanner)
         {
             // Copies the last network banner position and size into the promo options by ref. The
             // return value is false when either one changed, so the promo banner is shown again

@@ -19,13 +19,13 @@ public class TransformAdjust : MonoBehaviour {
 	[ContextMenu("Adjust")]
 	public void Adjust(){
 		
-		Vector3 currentValue;
+		Vector3 newValue;
 		Vector3 caculationValueTemp = CurrentValue;
 
 		if(targetCaculation == TransformAdjustCalculation.Addition){
 			if(targetSpace == TransformAdjustSpace.Local){
-				currentValue = caculationValueTemp+adjustValue;
-				CurrentValue=currentValue;
+				newValue = caculationValueTemp+adjustValue;
+				CurrentValue=newValue;
 				
 			 
 			}else if(targetSpace == TransformAdjustSpace.Self ){
@@ -36,8 +36,8 @@ public class TransformAdjust : MonoBehaviour {
 					transform.Rotate(adjustValue,Space.Self);
 
 				}else{
-					currentValue = caculationValueTemp+adjustValue;
-					CurrentValue=currentValue;
+					newValue = caculationValueTemp+adjustValue;
+					CurrentValue=newValue;
 				}
 				 
 			}else{
@@ -48,18 +48,18 @@ public class TransformAdjust : MonoBehaviour {
 					transform.Rotate(adjustValue,Space.World);
 
 				}else{
-					currentValue =caculationValueTemp+adjustValue;
-					CurrentValue=currentValue;
+					newValue =caculationValueTemp+adjustValue;
+					CurrentValue=newValue;
 				}
 			}
 		}else if (targetCaculation == TransformAdjustCalculation.multiply) {
-			currentValue .x = caculationValueTemp.x* adjustValue.x;
-			currentValue .y = caculationValueTemp.y* adjustValue.y;
-			currentValue .z = caculationValueTemp.z* adjustValue.z;			
-			CurrentValue=currentValue;
+			newValue .x = caculationValueTemp.x* adjustValue.x;
+			newValue .y = caculationValueTemp.y* adjustValue.y;
+			newValue .z = caculationValueTemp.z* adjustValue.z;			
+			CurrentValue=newValue;
 		}else if (targetCaculation == TransformAdjustCalculation.SetValue) {
-			currentValue =adjustValue;
-			CurrentValue=currentValue;
+			newValue =adjustValue;
+			CurrentValue=newValue;
 		}
 	}
 	/// <summary>

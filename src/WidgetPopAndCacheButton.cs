@@ -42,14 +42,14 @@ public class WidgetPopAndCacheButton : MonoBehaviour
     {
         // Restoring counts as possible only when the live stack is empty. pushCache pushes even
         // when it isn't.
-        var collect = cacheWidgets.Count > 0 && WidgetManager.Instance.nowStackSize == 0;
+        var canRestore = cacheWidgets.Count > 0 && WidgetManager.Instance.nowStackSize == 0;
 
         if (pushCache)
         {
             PushCacheWidgets();
         }
 
-        return collect;
+        return canRestore;
     }
 
     public static void PushCacheWidgets()

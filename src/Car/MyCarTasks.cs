@@ -267,10 +267,10 @@ namespace Car
             Object.Instantiate(expoEffect.value, agent.transform.position, Quaternion.Euler(0, 0, 0));
             for (int i = 0; i < bodyList.value.Count; i++)
             {
-                var val = bodyList.value[i];
+                var piece = bodyList.value[i];
                 // Each piece is a copy placed where its source sits, so the break starts from the
                 // car's current look.
-                GameObject obj = Object.Instantiate(val, val.transform.position, val.transform.rotation);
+                GameObject obj = Object.Instantiate(piece, piece.transform.position, piece.transform.rotation);
                 obj.AddComponent<Rigidbody>();
                 obj.AddComponent<BoxCollider>();
                 // The x and z ranges are zero, so pieces are kicked straight up by 20 to 29 units
