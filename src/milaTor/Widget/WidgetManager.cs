@@ -159,7 +159,7 @@ namespace milaTor.Widget
             {
                 if (widgetPrefabs[i] != null && widgetPrefabs[i].Id == id)
                 {
-                    var widget = (Widget)Instantiate(widgetPrefabs[i]);
+                    var widget = Instantiate(widgetPrefabs[i]);
                     widget.transform.SetParent(widgetRoot != null ? widgetRoot : transform, false);
                     widget.Id = id;
                     widget.destroyOnHide = true;
