@@ -63,7 +63,7 @@ public class CurvySplinePlaneMaker : CurvySplineMeshMaker
             var trianguleList = new int[(vertices.Length - 2) * 3];
             for (var f = 0; f < vertices.Length - 2; f++)
             {
-                trianguleList[f * 3] = 0 + 0;
+                trianguleList[f * 3] = 0;
                 trianguleList[f * 3 + 1] = f + 1;
                 trianguleList[f * 3 + 2] = (f + 2);
             }
@@ -81,7 +81,7 @@ public class CurvySplinePlaneMaker : CurvySplineMeshMaker
             {
                 trianguleList[b * 3] = (b + 2);
                 trianguleList[b * 3 + 1] = b + 1;
-                trianguleList[b * 3 + 2] = 0 + 0;
+                trianguleList[b * 3 + 2] = 0;
             }
             triangles.AddRange(trianguleList);
         }

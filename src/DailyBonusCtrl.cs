@@ -276,12 +276,10 @@ public class DailyBonusCtrl : GameWindowInterface   //管理多天的签到账�
 	}
 
     /// <summary>
-    /// True only when today's day number matches the stored one; the streak value read here is not
-    /// used.
+    /// True only when today's day number matches the stored one.
     /// </summary>
     public static bool IsGot()    //判断是否获取过免费的
     {
-        int bouns = PlayerPrefs.GetInt("DailyBouns", -1);
         int lastDay = PlayerPrefs.GetInt("NowDay", 0);
 
         int nowDate = (int)(System.DateTime.Now.Date - System.DateTime.MinValue).TotalDays;

@@ -9,8 +9,6 @@ public class SetScreen : MonoBehaviour {
 	}
 	void Start()
 	{
-		// The computed size is never used.
-		float baseSize = Screen.height * 1.6666666666f;
 		Debug.Log ("SetScreen");
 	}
 }
