@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class GetPluginVersionScript : MonoBehaviour
 {
-    GameObject Text;
+    GameObject versionText;
 
     // Use this for initialization
     void Start()
     {
         // Needs an active object named "PluginVersionText" with a Text component when Start runs.
-        Text = GameObject.Find("PluginVersionText");
+        versionText = GameObject.Find("PluginVersionText");
 
-        Text.GetComponent<UnityEngine.UI.Text>().text = IronSource.pluginVersion();
+        versionText.GetComponent<UnityEngine.UI.Text>().text = IronSource.pluginVersion();
     }
 
     // Update is called once per frame

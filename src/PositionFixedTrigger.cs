@@ -30,9 +30,9 @@ public class PositionFixedTrigger : MonoBehaviour
                 // Angles are compared on the ground plane only, so slopes do not count against the
                 // 30 degree window.
                 targetDir.y = 0;
-                Vector3 back = transform.forward;
-                back.y = 0;
-                if (Vector3.Angle(targetDir, back) < 30)
+                Vector3 triggerDir = transform.forward;
+                triggerDir.y = 0;
+                if (Vector3.Angle(targetDir, triggerDir) < 30)
                 {
                     // Aligns the car's heading with this trigger's and moves it onto the trigger's
                     // local centre line (local x = 0), keeping its progress along the lane.
@@ -70,9 +70,9 @@ public class PositionFixedTrigger : MonoBehaviour
         {
             target = other.transform.root.gameObject;
             Vector3 targetDir = other.transform.forward;
-            Vector3 back = transform.forward;
+            Vector3 triggerDir = transform.forward;
             // Unlike the Update check, this angle keeps the vertical part of each direction.
-            if (Vector3.Angle(targetDir, back) < 30)
+            if (Vector3.Angle(targetDir, triggerDir) < 30)
             {
                 target.transform.eulerAngles = new Vector3(target.transform.eulerAngles.x, transform.eulerAngles.y, target.transform.eulerAngles.z);
                 var tempPos = transform.InverseTransformPoint(target.transform.position);
